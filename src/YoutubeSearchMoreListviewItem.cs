@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace Fenvivan {
+	/// <summary>
+	/// The last row of the results. Its button raises ShowMore.
+	/// </summary>
+	class YoutubeSearchMoreListviewItem : Control{
+
+		public event EventHandler ShowMore;
+
+		public YoutubeSearchMoreListviewItem() {
+
+			SetStyle(ControlStyles.UserPaint |
+					 ControlStyles.ResizeRedraw |
+					 ControlStyles.AllPaintingInWmPaint |
+					 ControlStyles.OptimizedDoubleBuffer, true);
+		}
+
+		/// <summary>
+		/// Call this only after the row is added to its parent, because it reads Parent.Width. It
+		/// also casts the parent chain to YoutubeSearchListviewItemContainer and
+		/// YoutubeSearchListview. index is a pixel Y, not a row number.
+		/// </summary>
+		public void Prepare(int index) {
+			Location = new Point(0, index);
+			defaultY = index;
+			Size = new Size(Parent.Width, 111);
+
+
+			YoutubeButton downloadButton = new YoutubeButton { Text = "Show More", AutoSize = true };
+			downloadButton.Click += new EventHandler(showMoreButton_Click);
+			downloadButton.Location = new Point(Width / 2 - downloadButton.Width / 2, (Height - 1) / 2 - downloadButton.Height / 2);
+			// The wheel over the button scrolls the list.
+			downloadButton.MouseWheel += new MouseEventHandler(((YoutubeSearchListview)(Parent as YoutubeSearchListviewItemContainer).Parent).control_MouseWheel);
+			Controls.Add(downloadButton);
+		}
+		void showMoreButton_Click(object sender, EventArgs e) {
+			if(ShowMore != null) {
+				ShowMore(this, new EventArgs());
+			}
+		}
+
+		int defaultY = 0;
+		public int DefaultY {
+			get { return defaultY; }
+			set {
+				defaultY = value;
+				setLocation(new Point(0, defaultY));
+			}
+		}
+
+		bool isFirst = false;
+
+		protected override void OnPaint(PaintEventArgs e) {
+			LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
+			e.Graphics.FillRectangle(lgb, ClientRectangle);
+
+			// A top separator is drawn on every row except the first.
+			if(isFirst == false) {
+				e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 0), new Point(Width - 1, 0));
+			}
+		}
+
+		/// <summary>
+		/// If DefaultY is set from another thread, the move is marshalled to the UI thread.
+		/// </summary>
+		private void setLocation(Point pPoint) {
+			if(this.InvokeRequired) {
+				this.Invoke(new setLocationDelegate(setLocation), new object[] { pPoint });
+				return;
+			}
+			this.Location = pPoint;
+		}
+		delegate void setLocationDelegate(Point pPoint);
+
+		/// <summary>
+		/// The row number is DefaultY divided by the row height, so 222 / 111 gives row 2.
+		/// </summary>
+		public void Remove() {
+			((YoutubeSearchListview)(((YoutubeSearchListviewItemContainer)Parent).Parent)).Remove(defaultY / Height);
+		}
+
+		public void RemoveFirst() {
+			this.isFirst = false;
+			this.Invalidate();
+		}
+
+		public void AddFirst() {
+			this.isFirst = true;
+			this.Invalidate();
+		}
+	}
+}
