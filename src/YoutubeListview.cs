@@ -6,8 +6,6 @@ using System.Drawing;
 
 namespace Fenvivan
 {
-    public delegate void DownloadsCompletedHandler(DownloadsCompletedEventArgs e);
-
 	/// <summary>
 	/// Custom-painted list that stacks YoutubeListviewItem controls in itemContainer. It scrolls by
 	/// moving each item's Top relative to its DefaultY. It also limits how many items download at

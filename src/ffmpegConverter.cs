@@ -8,9 +8,6 @@ using System.Windows.Forms;
 
 namespace Fenvivan
 {
-    public delegate void ffmpegProgressChangedEventHandler(Object sender, ffmpegProgressChangedEventArgs e);
-    public delegate void ffmpegStatusChangedEventHandler(Object sender, ffmpegStatusChangedEventArgs e);
-
     /// <summary>
     /// Extracts the audio of one item's downloaded video with ffmpeg on a background thread.
     /// Progress and status events are raised on that worker thread.
