@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Fenvivan.Tests
+{
+    public class FormsTests : System.IDisposable
+    {
+        public void Dispose()
+        {
+            Properties.Settings.Default.Reset();
+        }
+
+        [Fact]
+        public void Options_OK_saves_the_settings()
+        {
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            using (frmOptions options = new frmOptions())
+            {
+                options.Show();
+                Ui.Field<YoutubeTextbox>(options, "txtSavePath").Text = folder;
+                Ui.Field<YoutubeCheckbox>(options, "cbConvertVideo").Checked = false;
+                YoutubeListbox audio = Ui.Field<YoutubeListbox>(options, "cbAudioFormat");
+                audio.SelectedItem = Ui.Field<List<YoutubeListboxItem>>(audio, "itemList").First(i => (AudioFormats)i.Item == AudioFormats.MP3);
+                Ui.Field<YoutubeNumericUpDown>(options, "nudMaximumSimultaneousDownloads").Value = 1;
+
+                Ui.Click(options, "btnOK_Click");
+
+                Assert.Equal(DialogResult.OK, options.DialogResult);
+            }
+
+            Properties.Settings.Default.Reload();
+            Assert.Equal(folder, Properties.Settings.Default.SavePath);
+            Assert.False(Properties.Settings.Default.ConvertVideo);
+            Assert.Equal((byte)AudioFormats.MP3, Properties.Settings.Default.AudioFormat);
+            Assert.Equal(1, Properties.Settings.Default.MaximumSimultaneousDownloads);
+        }
+
+        [Fact]
+        public void Labels_dialog_returns_the_edited_video_with_the_chosen_quality()
+        {
+            YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
+            video.Cover = new Bitmap(480, 360);
+            video.VideoQualityCollection = new List<YoutubeVideoQuality>
+            {
+                new YoutubeVideoQuality { itag = 43, DefaultContainer = "WebM", VideoResolution = "360p", AudioBitrate = "128", Size = 1000 },
+                new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p", AudioBitrate = "192", Size = 2000 },
+            };
+            video.VideoQuality = video.VideoQualityCollection[0];
+
+            using (frmLabels labels = new frmLabels())
+            {
+                labels.Shown += (s, e) =>
+                {
+                    Ui.Field<YoutubeTextbox>(labels, "txtAlbum").Text = "Other album";
+                    Ui.Field<ListView>(labels, "lvQualities").Items[1].Selected = true;
+                    Ui.Click(labels, "btnOK_Click");
+                };
+
+                Assert.Same(video, labels.ShowDialog(null, video));
+            }
+
+            Assert.Same(video.VideoQualityCollection[1], video.VideoQuality);
+            Assert.Equal("Other album", video.Album);
+        }
+    }
+}

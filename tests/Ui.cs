@@ -1,0 +1,42 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+// The forms share one settings store and one display: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Fenvivan.Tests
+{
+    /// <summary>
+    /// Reaches a form's designer fields and event handlers, as a click on them would.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, Flags).GetValue(owner);
+        }
+
+        public static void Click(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, Flags).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Pumps the message loop until the condition holds, or fails after the timeout.
+        /// </summary>
+        public static void WaitFor(Func<bool> condition, int seconds = 60)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < end, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
+    }
+}
