@@ -15,6 +15,10 @@ for host in gdata.youtube.com youtube.com www.youtube.com i2.ytimg.com updates.e
     || echo "127.0.0.1 $host" >> /etc/hosts
 done
 
+# The iTunes stand-in counts as installed once Mono's registry holds iTunes' key (Mono keeps key
+# names in lower case).
+mkdir -p "/etc/mono/registry/LocalMachine/software/wow6432node/apple computer, inc./itunes"
+
 server_up() { (exec 3<>/dev/tcp/127.0.0.1/80) 2>/dev/null; }
 
 # Starts the stand-in server, stopped again when this script ends.
@@ -31,10 +35,12 @@ if [ "${1:-}" = test ]; then
   # The tests switch the update service's release file between their own build and another file.
   export FENVIVAN_RELEASE="$(mktemp)"
   start_server --release "$FENVIVAN_RELEASE"
-  display dotnet test tests
+  PATH="$PWD/stubs/bin:$PATH" display dotnet test tests
 else
   dotnet build src -nologo -v q
   server_up || start_server
+  # The shell's "open" is the stand-in in stubs/bin; the program runs from beside its files.
+  export PATH="$PWD/stubs/bin:$PATH"
   cd src/bin/Debug/net48
   display mono Fenvivan.exe "$@"
 fi

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -321,6 +322,19 @@ namespace Fenvivan
                 }
             }
             return result;
+        }
+        #endregion
+        #region Open with the shell
+        /// <summary>
+        /// Opens a folder or an address with the shell. Mono on Linux does not hand these to
+        /// xdg-open, so there xdg-open is started directly.
+        /// </summary>
+        public static void OpenWithShell(string target)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + target + "\"") { UseShellExecute = false });
+            else
+                Process.Start(target);
         }
         #endregion
         #region downloadBytes

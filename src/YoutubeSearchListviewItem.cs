@@ -149,7 +149,7 @@ namespace Fenvivan
 
 		private void openButton_Click(object sender, EventArgs e)
 		{
-			Process.Start(Video.Link);
+			Functions.OpenWithShell(Video.Link);
 		}
 
 		private void downloadButton_Click(object sender, EventArgs e)

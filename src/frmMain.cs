@@ -238,7 +238,7 @@ namespace Fenvivan
                 if (Properties.Settings.Default.OpenInExplorer == true)
                 {
                     // The saved path is opened through the shell, which shows it in Explorer.
-                    Process.Start(Properties.Settings.Default.SavePath);
+                    Functions.OpenWithShell(Properties.Settings.Default.SavePath);
                 }
             }
             // These two steps run on every completion, so the Download button is enabled again
@@ -384,7 +384,7 @@ namespace Fenvivan
                 // This runs on the update thread, so the dialog is shown through MsgBox, which
                 // moves it to the UI thread.
                 if (this.MsgBox("There is an update available.\r\nWould you like to navigate to the download page now ?", "Update Available", MessageBoxButtons.YesNo, MessageBoxIcon.Asterisk) == DialogResult.Yes)
-                    Process.Start("http://updates.example/");
+                    Functions.OpenWithShell("http://updates.example/");
             }
         }
 
@@ -416,7 +416,7 @@ namespace Fenvivan
         {
             // This opens the folder set in the options, which is filled with the user's Music
             // folder at load when empty.
-            Process.Start(Properties.Settings.Default.SavePath);
+            Functions.OpenWithShell(Properties.Settings.Default.SavePath);
         }
 
         private void btnRemoveDownloadedItems_Click(object sender, EventArgs e)

@@ -214,7 +214,7 @@ namespace Fenvivan
             // This message box is shown from the worker thread, not the UI thread.
             if (u.Check())
                 if (MessageBox.Show("There is an update available.\r\nWould you like to navigate to the download page now ?", "Update Available", MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.Yes)
-                    Process.Start("http://downloads.example/");
+                    Functions.OpenWithShell("http://downloads.example/");
 
             // The button is restored on every path, whether or not an update was found or opened.
             this.btnCheckNowText("Check Now", true);
