@@ -524,7 +524,10 @@ namespace Fenvivan
                                 File.Delete(Properties.Settings.Default.SavePath + @"\" + Video.VideoFilename);
                                 break;
                             case DuplicateMode.Cancel:
-                                Cancel("Video file already exists !");
+                                // Not through Cancel, which would delete the existing file.
+                                Downloading = false;
+                                RaiseCompleted(false);
+                                UpdateLabel("Video file already exists !");
                                 return;
                             default:
                                 Int32 Number = 1;

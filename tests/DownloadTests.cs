@@ -1,0 +1,184 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Fenvivan.Tests
+{
+    /// <summary>
+    /// Rows in frmMain's list downloading from the stand-in site, converting with the ffmpeg
+    /// stand-in and ending the batch, as the Download button runs them.
+    /// </summary>
+    public class DownloadTests : IDisposable
+    {
+        readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+        readonly frmMain main;
+        readonly YoutubeListview list;
+
+        public DownloadTests()
+        {
+            Properties.Settings.Default.CheckForUpdates = false;
+            Properties.Settings.Default.AddToiTunes = false;
+            Properties.Settings.Default.SavePath = folder;
+            // The program runs ffmpeg from beside the running executable, here the test host.
+            string executables = Path.Combine(Application.StartupPath, "Executables");
+            Directory.CreateDirectory(executables);
+            foreach (string name in new[] { "ffmpeg", "ffmpeg.exe" })
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Executables", name), Path.Combine(executables, name), true);
+            main = new frmMain();
+            main.Show();
+            list = Ui.Field<YoutubeListview>(main, "youtubeListview1");
+        }
+
+        public void Dispose()
+        {
+            list.CancelDownload();
+            main.Dispose();
+            Properties.Settings.Default.Reset();
+        }
+
+        YoutubeListviewItem AddRow(string id, string title, string artist)
+        {
+            main.AddVideo(new YoutubeVideo(id, "http://www.youtube.com/watch?v=" + id, title, artist, "Album", 4), true);
+            YoutubeListviewItem item = list.Items.Last();
+            Ui.WaitFor(() => item.HasQualities);
+            return item;
+        }
+
+        void DownloadAll()
+        {
+            Ui.Click(main, "btnDownload_Click");
+            Ui.WaitFor(() => list.Items.All(i => !i.Downloading) && Ui.Field<YoutubeButton>(main, "btnDownload").Enabled);
+        }
+
+        static string Label(YoutubeListviewItem item)
+        {
+            return Ui.Field<Label>(item, "progressLabel").Text;
+        }
+
+        [Theory]
+        [InlineData(AudioFormats.M4A, "taglib/m4a")]
+        [InlineData(AudioFormats.MP3, "taglib/mp3")]
+        public void Download_converts_to_the_audio_format_and_tags_it(AudioFormats format, string mime)
+        {
+            Properties.Settings.Default.AudioFormat = (byte)format;
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            DownloadAll();
+
+            Assert.True(item.Downloaded);
+            Assert.Equal("Completed !", Label(item));
+            Assert.False(File.Exists(Path.Combine(folder, "Night Train.mp4")));
+            using (TagLib.File file = TagLib.File.Create(Path.Combine(folder, "Night Train." + format.ToString().ToLower())))
+            {
+                Assert.Equal(mime, file.MimeType);
+                Assert.True(file.Properties.Duration.TotalSeconds > 3);
+                Assert.Equal("Night Train", file.Tag.Title);
+                Assert.Equal("The Lanterns", file.Tag.FirstPerformer);
+                Assert.Equal("Album", file.Tag.Album);
+                Assert.Equal("Jamie's Youtube Downloader", file.Tag.Comment);
+                Assert.Single(file.Tag.Pictures);
+            }
+        }
+
+        [Fact]
+        public void Download_without_conversion_keeps_the_tagged_video()
+        {
+            Properties.Settings.Default.ConvertVideo = false;
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            DownloadAll();
+
+            Assert.True(item.Downloaded);
+            Assert.Empty(Directory.GetFiles(folder, "*.m4a"));
+            using (TagLib.File file = TagLib.File.Create(Path.Combine(folder, "Night Train.mp4")))
+            {
+                Assert.Equal(1280, file.Properties.VideoWidth);
+                Assert.Equal("Night Train", file.Tag.Title);
+                Assert.Single(file.Tag.Pictures);
+            }
+        }
+
+        [Theory]
+        [InlineData(DuplicateMode.KeepBoth, "Night Train_1.mp4", "Completed !")]
+        [InlineData(DuplicateMode.Overwrite, "Night Train.mp4", "Completed !")]
+        [InlineData(DuplicateMode.Cancel, null, "Video file already exists !")]
+        public void A_second_video_file_follows_the_duplicate_mode(DuplicateMode mode, string downloaded, string label)
+        {
+            Properties.Settings.Default.ConvertVideo = false;
+            Properties.Settings.Default.DuplicateMode = (byte)mode;
+            File.WriteAllText(Path.Combine(folder, "Night Train.mp4"), "old");
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            DownloadAll();
+
+            Assert.Equal(label, Label(item));
+            Assert.Equal(downloaded != null, item.Downloaded);
+            if (downloaded != null)
+                Assert.True(new FileInfo(Path.Combine(folder, downloaded)).Length > 1000);
+            Assert.Equal(mode != DuplicateMode.Overwrite, File.ReadAllBytes(Path.Combine(folder, "Night Train.mp4")).Length == 3);
+            Assert.Equal(mode == DuplicateMode.KeepBoth ? 2 : 1, Directory.GetFiles(folder).Length);
+        }
+
+        [Fact]
+        public void An_existing_audio_file_cancels_the_conversion_in_cancel_mode()
+        {
+            Properties.Settings.Default.DuplicateMode = (byte)DuplicateMode.Cancel;
+            File.WriteAllText(Path.Combine(folder, "Night Train.m4a"), "old");
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            DownloadAll();
+
+            Assert.False(item.Downloaded);
+            Assert.Equal("Audio file already exists", Label(item));
+            Assert.Equal("old", File.ReadAllText(Path.Combine(folder, "Night Train.m4a")));
+        }
+
+        [Fact]
+        public void Cancel_all_downloads_stops_a_running_download()
+        {
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            Ui.Click(main, "btnDownload_Click");
+            Assert.True(item.Downloading);
+            Ui.Click(main, "btnCancelAllDownloads_Click");
+
+            Assert.False(item.Downloading);
+            Assert.False(item.Downloaded);
+            Assert.Equal("Download canceled", Label(item));
+            Assert.True(Ui.Field<YoutubeButton>(main, "btnDownload").Enabled);
+            Assert.Equal("Waiting ...", Ui.Field<ToolStripStatusLabel>(main, "lblStatus").Text);
+        }
+
+        [Fact]
+        public void A_batch_downloads_one_row_at_a_time_then_goes_to_iTunes_and_opens_the_folder()
+        {
+            Properties.Settings.Default.MaximumSimultaneousDownloads = 1;
+            Properties.Settings.Default.AddToiTunes = true;
+            Properties.Settings.Default.OpenInExplorer = true;
+            string itunes = iTunesLib.iTunesAppClass.LogPath;
+            string opened = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "xdg-open-stand-in.txt");
+            File.Delete(itunes);
+            File.Delete(opened);
+            AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            AddRow("pQ7rN2sWd8E", "Field Recording at Dawn", "quietfields");
+
+            Ui.Click(main, "btnDownload_Click");
+            Ui.WaitFor(() =>
+            {
+                Assert.True(list.Items.Count(i => i.Downloading) <= 1);
+                return list.Items.All(i => i.Downloaded) && Ui.Field<YoutubeButton>(main, "btnDownload").Enabled;
+            });
+
+            string[] added = File.ReadAllLines(itunes);
+            Assert.Equal(2, added.Length);
+            Assert.Single(added.Select(line => line.Split('\t')[0]).Distinct(), playlist => playlist.StartsWith("Youtube "));
+            Assert.Contains(added, line => line.EndsWith("Night Train.m4a"));
+            Assert.Contains(added, line => line.EndsWith("Field Recording at Dawn.m4a"));
+            Assert.All(list.Items, i => Assert.True(i.AddedToItunes));
+            Ui.WaitFor(() => File.Exists(opened));
+            Assert.Equal(folder, File.ReadAllText(opened).Trim());
+        }
+    }
+}
