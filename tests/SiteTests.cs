@@ -151,7 +151,7 @@ namespace Fenvivan.Tests
         }
 
         [Fact]
-        public void A_ytb_file_adds_its_valid_links()
+        public void A_ytb_file_and_a_ytb_argument_add_their_valid_links()
         {
             Properties.Settings.Default.CheckForUpdates = false;
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".ytb");
@@ -163,9 +163,10 @@ namespace Fenvivan.Tests
                 YoutubeListview list = Ui.Field<YoutubeListview>(main, "youtubeListview1");
 
                 main.ReadYoutubeFile(file);
+                main.ReadYoutubeFile("ytb:http://youtu.be/Lb5-tYu_8Qw");
 
-                Ui.WaitFor(() => list.Items.Count == 2 && list.Items.All(i => i.HasQualities));
-                Assert.Equal(new[] { "kX3vT9qLm2A", "pQ7rN2sWd8E" }, list.Items.Select(i => i.Video.ID).OrderBy(id => id == "kX3vT9qLm2A" ? 0 : 1));
+                Ui.WaitFor(() => list.Items.Count == 3 && list.Items.All(i => i.HasQualities));
+                Assert.Equal(new[] { "Lb5-tYu_8Qw", "kX3vT9qLm2A", "pQ7rN2sWd8E" }, list.Items.Select(i => i.Video.ID).OrderBy(id => id, StringComparer.Ordinal));
             }
         }
     }

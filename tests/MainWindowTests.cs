@@ -7,16 +7,16 @@ using Xunit;
 namespace Fenvivan.Tests
 {
     /// <summary>
-    /// Rows in frmMain's list downloading from the stand-in site, converting with the ffmpeg
-    /// stand-in and ending the batch, as the Download button runs them.
+    /// The main window's buttons and rows, with rows downloading from the stand-in site,
+    /// converting with the ffmpeg stand-in and ending the batch, as the Download button runs them.
     /// </summary>
-    public class DownloadTests : IDisposable
+    public class MainWindowTests : IDisposable
     {
         readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
         readonly frmMain main;
         readonly YoutubeListview list;
 
-        public DownloadTests()
+        public MainWindowTests()
         {
             Properties.Settings.Default.CheckForUpdates = false;
             Properties.Settings.Default.AddToiTunes = false;
@@ -50,6 +50,11 @@ namespace Fenvivan.Tests
         {
             Ui.Click(main, "btnDownload_Click");
             Ui.WaitFor(() => list.Items.All(i => !i.Downloading) && Ui.Field<YoutubeButton>(main, "btnDownload").Enabled);
+        }
+
+        static string Opened()
+        {
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "xdg-open-stand-in.txt");
         }
 
         static string Label(YoutubeListviewItem item)
@@ -158,7 +163,7 @@ namespace Fenvivan.Tests
             Properties.Settings.Default.AddToiTunes = true;
             Properties.Settings.Default.OpenInExplorer = true;
             string itunes = iTunesLib.iTunesAppClass.LogPath;
-            string opened = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "xdg-open-stand-in.txt");
+            string opened = Opened();
             File.Delete(itunes);
             File.Delete(opened);
             AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
@@ -179,6 +184,53 @@ namespace Fenvivan.Tests
             Assert.All(list.Items, i => Assert.True(i.AddedToItunes));
             Ui.WaitFor(() => File.Exists(opened));
             Assert.Equal(folder, File.ReadAllText(opened).Trim());
+        }
+    
+        [Fact]
+        public void Remove_buttons_take_out_a_row_or_the_downloaded_rows()
+        {
+            YoutubeListviewItem first = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            YoutubeListviewItem second = AddRow("pQ7rN2sWd8E", "Field Recording at Dawn", "quietfields");
+            YoutubeListviewItem third = AddRow("Lb5-tYu_8Qw", "Paper Boats - Live", "Mira Lake");
+
+            Ui.Click(first, "removeButton_Click");
+            Assert.Equal(new[] { second, third }, list.Items);
+            Assert.Equal(0, second.Top);
+
+            third.Downloaded = true;
+            Ui.Click(main, "btnRemoveDownloadedItems_Click");
+            Assert.Equal(new[] { second }, list.Items);
+        }
+
+        [Fact]
+        public void Open_output_directory_opens_the_save_path()
+        {
+            File.Delete(Opened());
+
+            Ui.Click(main, "btnOpenOutputDirectory_Click");
+
+            Ui.WaitFor(() => File.Exists(Opened()));
+            Assert.Equal(folder, File.ReadAllText(Opened()).Trim());
+        }
+
+        [Fact]
+        public void Copy_URL_puts_the_link_on_the_clipboard()
+        {
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            item.ContextMenuStrip.Items[0].PerformClick();
+
+            Assert.Equal("http://www.youtube.com/watch?v=kX3vT9qLm2A", Clipboard.GetText());
+        }
+
+        [Fact]
+        public void About_opens_the_about_box()
+        {
+            Ui.Click(main, "btnAbout_Click");
+
+            frmAbout about = Application.OpenForms.OfType<frmAbout>().Single();
+            Assert.Equal("Version " + typeof(frmAbout).Assembly.GetName().Version, Ui.Field<Label>(about, "lblVersion").Text);
+            about.Close();
         }
     }
 }
