@@ -185,7 +185,7 @@ namespace Fenvivan
                                         // With conversion on, the audio file is added. Without it,
                                         // only MP4 videos are added. Other containers stay
                                         // unflagged and are checked again at the next completion.
-                                        if (Properties.Settings.Default.ConvertVideo == true)
+                                        if (item.ConversionEnabled == true)
                                         {
                                             itunesApp.AddToPlaylist(Properties.Settings.Default.SavePath +
                                                                     "\\" + item.Video.AudioFilename);
@@ -203,7 +203,7 @@ namespace Fenvivan
                                 {
                                     foreach (YoutubeListviewItem item in youtubeListview1.Items.Where(checkItem => checkItem.Downloaded && !checkItem.AddedToItunes))
                                     {
-                                        if (Properties.Settings.Default.ConvertVideo == true)
+                                        if (item.ConversionEnabled == true)
                                         {
                                             itunesApp.Add(Properties.Settings.Default.SavePath + "\\" +
                                                           item.Video.AudioFilename);

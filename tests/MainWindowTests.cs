@@ -157,7 +157,7 @@ namespace Fenvivan.Tests
         }
 
         [Fact]
-        public void A_batch_downloads_one_row_at_a_time_then_goes_to_iTunes_and_opens_the_folder()
+        public void A_batch_downloads_one_row_at_a_time_then_hands_each_rows_file_to_iTunes_and_opens_the_folder()
         {
             Properties.Settings.Default.MaximumSimultaneousDownloads = 1;
             Properties.Settings.Default.AddToiTunes = true;
@@ -167,7 +167,7 @@ namespace Fenvivan.Tests
             File.Delete(itunes);
             File.Delete(opened);
             AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
-            AddRow("pQ7rN2sWd8E", "Field Recording at Dawn", "quietfields");
+            Ui.Click(AddRow("pQ7rN2sWd8E", "Field Recording at Dawn", "quietfields"), "conversionButton_Click");
 
             Ui.Click(main, "btnDownload_Click");
             Ui.WaitFor(() =>
@@ -180,7 +180,7 @@ namespace Fenvivan.Tests
             Assert.Equal(2, added.Length);
             Assert.Single(added.Select(line => line.Split('\t')[0]).Distinct(), playlist => playlist.StartsWith("Youtube "));
             Assert.Contains(added, line => line.EndsWith("Night Train.m4a"));
-            Assert.Contains(added, line => line.EndsWith("Field Recording at Dawn.m4a"));
+            Assert.Contains(added, line => line.EndsWith("Field Recording at Dawn.mp4"));
             Assert.All(list.Items, i => Assert.True(i.AddedToItunes));
             Ui.WaitFor(() => File.Exists(opened));
             Assert.Equal(folder, File.ReadAllText(opened).Trim());
