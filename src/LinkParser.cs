@@ -61,10 +61,10 @@ namespace Fenvivan
                 {
                     if (uri.AbsolutePath == "/watch")
                     {
-                        // Order matters. The 18-character list is offered first. If the user
-                        // declines, the "UU" list check below can prompt a second time. If both
-                        // are declined, the link falls through to the single-video "v=" parameter.
-                        Match m = Regex.Match(uri.Query, "list=[a-z0-9-_]{18}", RegexOptions.IgnoreCase);
+                        // A list of exactly 18 characters is offered as a playlist, a "UU" list
+                        // as the user's uploads. If the offer is declined, the link falls through
+                        // to the single-video "v=" parameter.
+                        Match m = Regex.Match(uri.Query, "list=[a-z0-9-_]{18}(?![a-z0-9-_])", RegexOptions.IgnoreCase);
                         if (m.Success)
                         {
                             if (MsgBox("This video is part of a playlist,\r\ndo you wish to download the whole playlist ?", "Download Playlist", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)

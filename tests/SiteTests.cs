@@ -58,6 +58,25 @@ namespace Fenvivan.Tests
             Assert.Equal(new[] { "Lb5-tYu_8Qw", "sess0000001" }, parser.Videos.Select(v => v.ID));
         }
 
+        [Theory]
+        [InlineData("list=PL4Fen1vanMix0Q7Zx", YoutubeLinkType.Playlist, 3)]
+        [InlineData("list=UULanternsMusicUploads01", YoutubeLinkType.User, 2)]
+        public void A_watch_link_in_a_list_offers_the_whole_list(string list, YoutubeLinkType type, int count)
+        {
+            Properties.Settings.Default.CheckForUpdates = false;
+            using (frmMain main = new frmMain())
+            {
+                main.Show();
+                LinkParser parser = new LinkParser("http://www.youtube.com/watch?v=kX3vT9qLm2A&" + list, main);
+
+                Ui.Answer("Download Playlist", "Yes");
+                Assert.True(parser.Validate());
+                Assert.Equal(type, parser.LinkType);
+                Assert.True(parser.GetInfos());
+                Assert.Equal(count, parser.Videos.Count);
+            }
+        }
+
         [Fact]
         public void GetInfos_fails_for_an_unknown_video()
         {

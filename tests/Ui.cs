@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -23,6 +24,23 @@ namespace Fenvivan.Tests
         public static void Click(object owner, string handler)
         {
             owner.GetType().GetMethod(handler, Flags).Invoke(owner, new object[] { owner, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// Presses a button of the next message box with this title, once it opens.
+        /// </summary>
+        public static void Answer(string title, string button)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
+                if (box == null)
+                    return;
+                timer.Dispose();
+                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+            };
+            timer.Start();
         }
 
         /// <summary>
