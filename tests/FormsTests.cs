@@ -40,6 +40,26 @@ namespace Fenvivan.Tests
         }
 
         [Fact]
+        public void Options_OK_refuses_an_empty_or_missing_save_path()
+        {
+            using (frmOptions options = new frmOptions())
+            {
+                options.Show();
+                YoutubeTextbox path = Ui.Field<YoutubeTextbox>(options, "txtSavePath");
+                foreach (string refused in new[] { " ", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) })
+                {
+                    path.Text = refused;
+                    Ui.Answer("Information Missing", "OK");
+                    Ui.Click(options, "btnOK_Click");
+                    Assert.Equal(DialogResult.None, options.DialogResult);
+                }
+            }
+
+            Properties.Settings.Default.Reload();
+            Assert.Equal(string.Empty, Properties.Settings.Default.SavePath);
+        }
+
+        [Fact]
         public void Labels_dialog_returns_the_edited_video_with_the_chosen_quality()
         {
             YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
@@ -65,6 +85,31 @@ namespace Fenvivan.Tests
 
             Assert.Same(video.VideoQualityCollection[1], video.VideoQuality);
             Assert.Equal("Other album", video.Album);
+        }
+    
+        [Fact]
+        public void Labels_dialog_keeps_asking_for_a_title()
+        {
+            YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
+            video.Cover = new Bitmap(480, 360);
+            video.VideoQualityCollection = new List<YoutubeVideoQuality> { new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p" } };
+            video.VideoQuality = video.VideoQualityCollection[0];
+
+            using (frmLabels labels = new frmLabels())
+            {
+                labels.Shown += (s, e) =>
+                {
+                    Ui.Field<YoutubeTextbox>(labels, "txtTitle").Text = " ";
+                    Ui.Answer("Information Missing", "OK");
+                    Ui.Click(labels, "btnOK_Click");
+                    Assert.True(labels.Visible);
+                    Ui.Click(labels, "btnCancel_Click");
+                };
+
+                Assert.Null(labels.ShowDialog(null, video));
+            }
+
+            Assert.Equal("Title", video.Title);
         }
     }
 }

@@ -232,5 +232,31 @@ namespace Fenvivan.Tests
             Assert.Equal("Version " + typeof(frmAbout).Assembly.GetName().Version, Ui.Field<Label>(about, "lblVersion").Text);
             about.Close();
         }
+    
+        [Fact]
+        public void Add_refuses_an_invalid_link_and_an_unknown_video()
+        {
+            foreach (string link in new[] { "http://example.com/watch?v=kX3vT9qLm2A", "http://youtu.be/unknown0000" })
+            {
+                Ui.Answer("Error", "OK");
+                main.Add(link);
+                Assert.Equal("Waiting ...", Ui.Field<ToolStripStatusLabel>(main, "lblStatus").Text);
+            }
+            Assert.Empty(list.Items);
+        }
+
+        [Fact]
+        public void Closing_with_rows_not_downloaded_asks_first()
+        {
+            AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+
+            Ui.Answer("Exit", "No");
+            main.Close();
+            Assert.True(main.Visible);
+
+            Ui.Answer("Exit", "Yes");
+            main.Close();
+            Assert.False(main.Visible);
+        }
     }
 }
