@@ -14,6 +14,18 @@ namespace Fenvivan.Tests
             Properties.Settings.Default.Reset();
         }
 
+        /// <summary>
+        /// A video with a cover and these qualities, the first one chosen.
+        /// </summary>
+        static YoutubeVideo VideoWith(params YoutubeVideoQuality[] qualities)
+        {
+            YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
+            video.Cover = new Bitmap(480, 360);
+            video.VideoQualityCollection = new List<YoutubeVideoQuality>(qualities);
+            video.VideoQuality = qualities[0];
+            return video;
+        }
+
         [Fact]
         public void Options_OK_saves_the_settings()
         {
@@ -62,14 +74,9 @@ namespace Fenvivan.Tests
         [Fact]
         public void Labels_dialog_returns_the_edited_video_with_the_chosen_quality()
         {
-            YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
-            video.Cover = new Bitmap(480, 360);
-            video.VideoQualityCollection = new List<YoutubeVideoQuality>
-            {
+            YoutubeVideo video = VideoWith(
                 new YoutubeVideoQuality { itag = 43, DefaultContainer = "WebM", VideoResolution = "360p", AudioBitrate = "128", Size = 1000 },
-                new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p", AudioBitrate = "192", Size = 2000 },
-            };
-            video.VideoQuality = video.VideoQualityCollection[0];
+                new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p", AudioBitrate = "192", Size = 2000 });
 
             using (frmLabels labels = new frmLabels())
             {
@@ -90,10 +97,7 @@ namespace Fenvivan.Tests
         [Fact]
         public void Labels_dialog_keeps_asking_for_a_title()
         {
-            YoutubeVideo video = new YoutubeVideo("abcDEF12_-z", "http://youtube.com/watch?v=abcDEF12_-z", "Title", "Artist", "Album", 5);
-            video.Cover = new Bitmap(480, 360);
-            video.VideoQualityCollection = new List<YoutubeVideoQuality> { new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p" } };
-            video.VideoQuality = video.VideoQualityCollection[0];
+            YoutubeVideo video = VideoWith(new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p" });
 
             using (frmLabels labels = new frmLabels())
             {

@@ -130,18 +130,24 @@ namespace Fenvivan.Tests
             Assert.False(new Updater().Check());
         }
 
+        /// <summary>
+        /// Shows the search form, types the query and presses Search; returns the result list.
+        /// </summary>
+        static YoutubeSearchListview Search(frmSearch search, string query)
+        {
+            search.Show();
+            Ui.Field<YoutubeTextbox>(search, "txtSearch").Text = query;
+            Ui.Click(search, "btnSearch_Click");
+            return Ui.Field<YoutubeSearchListview>(search, "youtubeSearchListview1");
+        }
+
         [Fact]
         public void Search_lists_fifteen_results_and_shows_more()
         {
-            Properties.Settings.Default.CheckForUpdates = false;
             using (frmMain main = new frmMain())
             using (frmSearch search = new frmSearch(main))
             {
-                search.Show();
-                YoutubeSearchListview results = Ui.Field<YoutubeSearchListview>(search, "youtubeSearchListview1");
-                Ui.Field<YoutubeTextbox>(search, "txtSearch").Text = "studio session";
-
-                Ui.Click(search, "btnSearch_Click");
+                YoutubeSearchListview results = Search(search, "studio session");
                 Ui.WaitFor(() => results.RealItems.OfType<YoutubeSearchMoreListviewItem>().Any());
                 Assert.Equal(15, results.Items.Count);
 
@@ -159,11 +165,7 @@ namespace Fenvivan.Tests
             using (frmMain main = new frmMain())
             using (frmSearch search = new frmSearch(main))
             {
-                search.Show();
-                YoutubeSearchListview results = Ui.Field<YoutubeSearchListview>(search, "youtubeSearchListview1");
-                Ui.Field<YoutubeTextbox>(search, "txtSearch").Text = "nothing like this";
-
-                Ui.Click(search, "btnSearch_Click");
+                YoutubeSearchListview results = Search(search, "nothing like this");
                 Ui.WaitFor(() => results.BackMessage == "No entries found !");
                 Assert.Empty(results.RealItems);
             }
