@@ -143,7 +143,7 @@ namespace Fenvivan
         {
             // Until a cover is set, every read loads the placeholder from disk again and returns a
             // new Image each time.
-            get { return (this.pCover == null ? Image.FromFile(Application.StartupPath + "\\Images\\Thumbnail.jpg") : this.pCover); }
+            get { return (this.pCover == null ? Image.FromFile(Path.Combine(Application.StartupPath, "Images", "Thumbnail.jpg")) : this.pCover); }
             set { this.pCover = value; }
         }
         #endregion

@@ -21,11 +21,13 @@ namespace Fenvivan.Tests
             Properties.Settings.Default.CheckForUpdates = false;
             Properties.Settings.Default.AddToiTunes = false;
             Properties.Settings.Default.SavePath = folder;
-            // The program runs ffmpeg from beside the running executable, here the test host.
-            string executables = Path.Combine(Application.StartupPath, "Executables");
-            Directory.CreateDirectory(executables);
-            foreach (string name in new[] { "ffmpeg", "ffmpeg.exe" })
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Executables", name), Path.Combine(executables, name), true);
+            // The program runs ffmpeg and reads its placeholder cover from beside the running
+            // executable, here the test host.
+            foreach (string file in new[] { Path.Combine("Executables", "ffmpeg"), Path.Combine("Executables", "ffmpeg.exe"), Path.Combine("Images", "Thumbnail.jpg") })
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(Application.StartupPath, file)));
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file), Path.Combine(Application.StartupPath, file), true);
+            }
             main = new frmMain();
             main.Show();
             list = Ui.Field<YoutubeListview>(main, "youtubeListview1");
@@ -186,6 +188,15 @@ namespace Fenvivan.Tests
             Assert.Equal(folder, File.ReadAllText(opened).Trim());
         }
     
+        [Fact]
+        public void A_video_without_a_cover_gets_its_row_with_the_placeholder_cover()
+        {
+            main.AddVideo(new YoutubeVideo("kX3vT9qLm2A", "http://www.youtube.com/watch?v=kX3vT9qLm2A", "Night Train", "The Lanterns", "Album", 4), false);
+
+            YoutubeListviewItemImage image = list.Items.Single().Controls.OfType<YoutubeListviewItemImage>().Single();
+            Assert.Equal(new System.Drawing.Size(480, 360), Ui.Field<System.Drawing.Image>(image, "Cover").Size);
+        }
+
         [Fact]
         public void Remove_buttons_take_out_a_row_or_the_downloaded_rows()
         {
