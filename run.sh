@@ -39,6 +39,8 @@ if [ "${1:-}" = test ]; then
 else
   dotnet build src -nologo -v q
   server_up || start_server
+  # The default save path is the user's Music folder, which a desktop session has.
+  mkdir -p "$HOME/Music"
   # The shell's "open" is the stand-in in stubs/bin; the program runs from beside its files.
   export PATH="$PWD/stubs/bin:$PATH"
   cd src/bin/Debug/net48
