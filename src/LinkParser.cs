@@ -57,7 +57,7 @@ namespace Fenvivan
                     LinkType = YoutubeLinkType.None;
                     return false;
                 }
-                if (Regex.Match(uri.Host, "^(www.)?youtube.com$", RegexOptions.IgnoreCase).Success)
+                if (Regex.Match(uri.Host, @"^(www\.)?youtube\.com$", RegexOptions.IgnoreCase).Success)
                 {
                     if (uri.AbsolutePath == "/watch")
                     {
@@ -76,7 +76,7 @@ namespace Fenvivan
                                 return true;
                             }
                         }
-                        m = Regex.Match(uri.Query, "list=UU[a-z0-9_-]{22}", RegexOptions.IgnoreCase);
+                        m = Regex.Match(uri.Query, "list=UU[a-z0-9_-]{22}(?![a-z0-9-_])", RegexOptions.IgnoreCase);
                         if (m.Success)
                         {
                             if (MsgBox("This video is part of a playlist,\r\ndo you wish to download the whole playlist ?", "Download Playlist", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -127,7 +127,7 @@ namespace Fenvivan
                     }
                     if (uri.AbsolutePath == "/playlist")
                     {
-                        Match m = Regex.Match(uri.Query, "list=[a-z0-9]{18}", RegexOptions.IgnoreCase);
+                        Match m = Regex.Match(uri.Query, "list=[a-z0-9-_]{18}(?![a-z0-9-_])", RegexOptions.IgnoreCase);
                         if (!m.Success)
                         {
                             LinkType = YoutubeLinkType.None;
@@ -155,7 +155,7 @@ namespace Fenvivan
                     LinkType = YoutubeLinkType.None;
                     return false;
                 }
-                else if (Regex.Match(uri.Host, "^(www.)?youtu.be$", RegexOptions.IgnoreCase).Success)
+                else if (Regex.Match(uri.Host, @"^(www\.)?youtu\.be$", RegexOptions.IgnoreCase).Success)
                 {
                     // Anchored at the start of the path, so the id must come straight after the
                     // host. Slicing off the leading "/" leaves the 11 characters.
@@ -169,7 +169,7 @@ namespace Fenvivan
                     LinkType = YoutubeLinkType.Normal;
                     return true;
                 }
-                else if (Regex.Match(uri.Host, "^(www.)?youtube.googleapis.com$", RegexOptions.IgnoreCase).Success)
+                else if (Regex.Match(uri.Host, @"^(www\.)?youtube\.googleapis\.com$", RegexOptions.IgnoreCase).Success)
                 {
                     Match m = Regex.Match(uri.Segments[uri.Segments.Length - 1], "^[a-z0-9-_]{11}", RegexOptions.IgnoreCase);
                     if (!m.Success)
@@ -201,7 +201,7 @@ namespace Fenvivan
         {
             try
             {
-                WebClient wc = new WebClient();
+                using WebClient wc = new WebClient();
                 // A null proxy means the request goes out directly, without the system proxy
                 // settings.
                 wc.Proxy = null;
@@ -249,44 +249,53 @@ namespace Fenvivan
 
                     case YoutubeLinkType.Playlist:
                         {
-                            XmlDocument xd = new XmlDocument();
-                            xd.XmlResolver = null;
-                            xd.LoadXml(wc.DownloadString(String.Format("http://gdata.youtube.com/feeds/api/playlists/{0}", id)));
-
-                            XmlNamespaceManager ns = new XmlNamespaceManager(xd.NameTable);
-                            ns.AddNamespace("x", "http://www.w3.org/2005/Atom");
-                            ns.AddNamespace("yt", "http://gdata.youtube.com/schemas/2007");
-
-                            XmlNodeList nl = xd.SelectNodes(".//x:entry", ns);
-                            // A feed with no entries counts as failure. A feed whose entries are
-                            // all skipped below still returns true, with an empty Videos list.
-                            if (nl.Count == 0) return false;
-                            foreach (XmlNode xn in nl)
+                            wc.Encoding = Encoding.UTF8;
+                            // The feed comes in pages; each page but the last links to the next.
+                            string nFeed = String.Format("http://gdata.youtube.com/feeds/api/playlists/{0}", id);
+                            while (nFeed != null)
                             {
-                                // The video link comes from the entry's alternate link, not from
-                                // the entry id, and is stored as-is as the video's URL.
-                                string nLink = xn.SelectSingleNode(".//x:link[@rel='alternate']", ns).Attributes["href"].Value;
-                                string nID = Functions.IDFromLink(nLink);
-                                // Entries whose link yields no id are skipped silently rather than
-                                // failing the whole list.
-                                if (nID != string.Empty)
+                                XmlDocument xd = new XmlDocument();
+                                xd.XmlResolver = null;
+                                xd.LoadXml(wc.DownloadString(nFeed));
+
+                                XmlNamespaceManager ns = new XmlNamespaceManager(xd.NameTable);
+                                ns.AddNamespace("x", "http://www.w3.org/2005/Atom");
+                                ns.AddNamespace("yt", "http://gdata.youtube.com/schemas/2007");
+
+                                XmlNodeList nl = xd.SelectNodes(".//x:entry", ns);
+                                // A page with no entries counts as failure. A feed whose entries are
+                                // all skipped below still returns true, with an empty Videos list.
+                                if (nl.Count == 0) return false;
+                                foreach (XmlNode xn in nl)
                                 {
-                                    string nTitle = xn.SelectSingleNode(".//x:title", ns).InnerText;
-                                    string nArtist = xn.SelectSingleNode(".//x:name", ns).InnerText;
-                                    string nName = nArtist;
-                                    if (Properties.Settings.Default.ParseArtistAndTitle && nTitle.Contains('-'))
+                                    // The video link comes from the entry's alternate link, not from
+                                    // the entry id, and is stored as-is as the video's URL.
+                                    string nLink = xn.SelectSingleNode(".//x:link[@rel='alternate']", ns).Attributes["href"].Value;
+                                    string nID = Functions.IDFromLink(nLink);
+                                    // Entries whose link yields no id are skipped silently rather than
+                                    // failing the whole list.
+                                    if (nID != string.Empty)
                                     {
-                                        nArtist = nTitle.Split('-')[0].Trim();
-                                        nTitle = nTitle.Substring(nTitle.Split('-')[0].Length).Trim().Substring(1).Trim();
+                                        string nTitle = xn.SelectSingleNode(".//x:title", ns).InnerText;
+                                        string nArtist = xn.SelectSingleNode(".//x:name", ns).InnerText;
+                                        string nName = nArtist;
+                                        if (Properties.Settings.Default.ParseArtistAndTitle && nTitle.Contains('-'))
+                                        {
+                                            nArtist = nTitle.Split('-')[0].Trim();
+                                            nTitle = nTitle.Substring(nTitle.Split('-')[0].Length).Trim().Substring(1).Trim();
+                                        }
+                                        Videos.Add(new YoutubeVideo(
+                                            nID,
+                                            nLink,
+                                            nTitle,
+                                            nArtist,
+                                            nName,
+                                            int.Parse(xn.SelectSingleNode(".//yt:duration", ns).Attributes["seconds"].Value)));
                                     }
-                                    Videos.Add(new YoutubeVideo(
-                                        nID,
-                                        nLink,
-                                        nTitle,
-                                        nArtist,
-                                        nName,
-                                        int.Parse(xn.SelectSingleNode(".//yt:duration", ns).Attributes["seconds"].Value)));
                                 }
+
+                                XmlNode nNext = xd.SelectSingleNode("/x:feed/x:link[@rel='next']", ns);
+                                nFeed = (nNext == null) ? null : nNext.Attributes["href"].Value;
                             }
 
                             return true;
@@ -294,40 +303,49 @@ namespace Fenvivan
 
                     case YoutubeLinkType.User:
                         {
-                            XmlDocument xd = new XmlDocument();
-                            xd.XmlResolver = null;
-                            xd.LoadXml(wc.DownloadString(String.Format("http://gdata.youtube.com/feeds/api/users/{0}/uploads", id)));
-
-                            XmlNamespaceManager ns = new XmlNamespaceManager(xd.NameTable);
-                            ns.AddNamespace("x", "http://www.w3.org/2005/Atom");
-                            ns.AddNamespace("yt", "http://gdata.youtube.com/schemas/2007");
-
-                            XmlNodeList nl = xd.SelectNodes(".//x:entry", ns);
-                            // The uploads feed is handled exactly like a playlist: no entries
-                            // means false, and entries without an id are skipped.
-                            if (nl.Count == 0) return false;
-                            foreach (XmlNode xn in nl)
+                            wc.Encoding = Encoding.UTF8;
+                            // The feed comes in pages; each page but the last links to the next.
+                            string nFeed = String.Format("http://gdata.youtube.com/feeds/api/users/{0}/uploads", id);
+                            while (nFeed != null)
                             {
-                                string nLink = xn.SelectSingleNode(".//x:link[@rel='alternate']", ns).Attributes["href"].Value;
-                                string nID = Functions.IDFromLink(nLink);
-                                if (nID != string.Empty)
+                                XmlDocument xd = new XmlDocument();
+                                xd.XmlResolver = null;
+                                xd.LoadXml(wc.DownloadString(nFeed));
+
+                                XmlNamespaceManager ns = new XmlNamespaceManager(xd.NameTable);
+                                ns.AddNamespace("x", "http://www.w3.org/2005/Atom");
+                                ns.AddNamespace("yt", "http://gdata.youtube.com/schemas/2007");
+
+                                XmlNodeList nl = xd.SelectNodes(".//x:entry", ns);
+                                // The uploads feed is handled exactly like a playlist: no entries
+                                // means false, and entries without an id are skipped.
+                                if (nl.Count == 0) return false;
+                                foreach (XmlNode xn in nl)
                                 {
-                                    string nTitle = xn.SelectSingleNode(".//x:title", ns).InnerText;
-                                    string nArtist = xn.SelectSingleNode(".//x:name", ns).InnerText;
-                                    string nName = nArtist;
-                                    if (Properties.Settings.Default.ParseArtistAndTitle && nTitle.Contains('-'))
+                                    string nLink = xn.SelectSingleNode(".//x:link[@rel='alternate']", ns).Attributes["href"].Value;
+                                    string nID = Functions.IDFromLink(nLink);
+                                    if (nID != string.Empty)
                                     {
-                                        nArtist = nTitle.Split('-')[0].Trim();
-                                        nTitle = nTitle.Substring(nTitle.Split('-')[0].Length).Trim().Substring(1).Trim();
+                                        string nTitle = xn.SelectSingleNode(".//x:title", ns).InnerText;
+                                        string nArtist = xn.SelectSingleNode(".//x:name", ns).InnerText;
+                                        string nName = nArtist;
+                                        if (Properties.Settings.Default.ParseArtistAndTitle && nTitle.Contains('-'))
+                                        {
+                                            nArtist = nTitle.Split('-')[0].Trim();
+                                            nTitle = nTitle.Substring(nTitle.Split('-')[0].Length).Trim().Substring(1).Trim();
+                                        }
+                                        Videos.Add(new YoutubeVideo(
+                                            nID,
+                                            nLink,
+                                            nTitle,
+                                            nArtist,
+                                            nName,
+                                            int.Parse(xn.SelectSingleNode(".//yt:duration", ns).Attributes["seconds"].Value)));
                                     }
-                                    Videos.Add(new YoutubeVideo(
-                                        nID,
-                                        nLink,
-                                        nTitle,
-                                        nArtist,
-                                        nName,
-                                        int.Parse(xn.SelectSingleNode(".//yt:duration", ns).Attributes["seconds"].Value)));
                                 }
+
+                                XmlNode nNext = xd.SelectSingleNode("/x:feed/x:link[@rel='next']", ns);
+                                nFeed = (nNext == null) ? null : nNext.Attributes["href"].Value;
                             }
 
                             return true;

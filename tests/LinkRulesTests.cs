@@ -26,6 +26,7 @@ namespace Fenvivan.Tests
         [InlineData("http://example.com/watch?v=abcDEF12_-z")]
         [InlineData("http://www.youtube.com/watch?x=1")]
         [InlineData("http://www.youtube.com/playlist?list=short")]
+        [InlineData("http://www.youtube.com/playlist?list=ABCDEFGHIJ12345678XY")]
         [InlineData("http://www.youtube.com/channel/abc")]
         public void Validate_refuses_other_links(string link)
         {

@@ -48,6 +48,18 @@ namespace Fenvivan.Tests
         }
 
         [Fact]
+        public void GetInfos_reads_every_page_of_a_long_playlist()
+        {
+            LinkParser parser = new LinkParser("http://www.youtube.com/playlist?list=PL4Fen1van_Takes27", null);
+
+            Assert.True(parser.Validate());
+            Assert.True(parser.GetInfos());
+
+            Assert.Equal(27, parser.Videos.Count);
+            Assert.Equal("take0000007", parser.Videos.Last().ID);
+        }
+
+        [Fact]
         public void GetInfos_reads_a_users_uploads()
         {
             LinkParser parser = new LinkParser("http://www.youtube.com/user/miralakeofficial", null);

@@ -3,7 +3,8 @@
 
 It answers by Host header, building every answer at request time from catalogue.json:
   gdata.youtube.com   /feeds/api/videos/{id}, /feeds/api/playlists/{id},
-                      /feeds/api/users/{name or uploads id}/uploads, /feeds/api/videos?q=... (Atom)
+                      /feeds/api/users/{name or uploads id}/uploads, /feeds/api/videos?q=... (Atom;
+                      lists come in pages of 25, or max-results, each linking to the next)
   (www.)youtube.com   /watch?v={id} (stream map and format list), /videoplayback (signed clips)
   i2.ytimg.com        /vi/{id}/0.jpg (480x360 cover)
   updates.example     /update.php?md5=... ("true" when it differs from the release file's md5)
@@ -20,7 +21,7 @@ import tempfile
 import threading
 import time
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
-from urllib.parse import parse_qs, quote, urlsplit
+from urllib.parse import parse_qs, quote, urlencode, urlsplit
 from xml.sax.saxutils import escape, quoteattr
 
 HERE = os.path.dirname(os.path.abspath(__file__))
@@ -91,16 +92,21 @@ class Site:
                 "<author><name>%s</name></author><yt:duration seconds='%d'/></entry>") % (
             ns, video["id"], escape(video["title"]), quoteattr(link), escape(video["author"]), video["duration"])
 
-    def feed(self, title, videos):
-        return ("<?xml version='1.0' encoding='UTF-8'?><feed xmlns=%s xmlns:yt=%s><title>%s</title>%s</feed>" % (
-            quoteattr(ATOM), quoteattr(YT), escape(title), "".join(self.entry(v) for v in videos)))
-
-    def search(self, query):
-        words = query.get("q", [""])[0].lower().split()
-        found = [v for v in self.videos.values() if words and all(w in (v["title"] + " " + v["author"]).lower() for w in words)]
+    # One page of a feed: max-results entries (25 unless asked) from start-index, with a "next"
+    # link to the following page while entries remain.
+    def feed(self, title, videos, path, query):
         start = int(query.get("start-index", ["1"])[0])
         count = int(query.get("max-results", ["25"])[0])
-        return self.feed("Search results", found[start - 1:start - 1 + count])
+        rest = dict(query, **{"start-index": [str(start + count)], "max-results": [str(count)]})
+        more = ("<link rel='next' type='application/atom+xml' href=%s/>" % quoteattr(
+            "http://gdata.youtube.com%s?%s" % (path, urlencode(rest, doseq=True)))) if start - 1 + count < len(videos) else ""
+        return ("<?xml version='1.0' encoding='UTF-8'?><feed xmlns=%s xmlns:yt=%s><title>%s</title>%s%s</feed>" % (
+            quoteattr(ATOM), quoteattr(YT), escape(title), more, "".join(self.entry(v) for v in videos[start - 1:start - 1 + count])))
+
+    def search(self, path, query):
+        words = query.get("q", [""])[0].lower().split()
+        found = [v for v in self.videos.values() if words and all(w in (v["title"] + " " + v["author"]).lower() for w in words)]
+        return self.feed("Search results", found, path, query)
 
     def gdata(self, path, query):
         parts = path.strip("/").split("/")
@@ -108,15 +114,15 @@ class Site:
             return None
         kind, rest = parts[2], parts[3:]
         if kind == "videos" and not rest:
-            return self.search(query)
+            return self.search(path, query)
         if kind == "videos" and len(rest) == 1 and rest[0] in self.videos:
             return "<?xml version='1.0' encoding='UTF-8'?>" + self.entry(self.videos[rest[0]], True)
         if kind == "playlists" and len(rest) == 1 and rest[0] in self.playlists:
             p = self.playlists[rest[0]]
-            return self.feed(p["title"], [self.videos[i] for i in p["videos"]])
+            return self.feed(p["title"], [self.videos[i] for i in p["videos"]], path, query)
         if kind == "users" and len(rest) == 2 and rest[1] == "uploads" and rest[0] in self.users:
             u = self.users[rest[0]]
-            return self.feed("Uploads by " + u["name"], [self.videos[i] for i in u["videos"]])
+            return self.feed("Uploads by " + u["name"], [self.videos[i] for i in u["videos"]], path, query)
         return None
 
     # Watch page and signed clips
