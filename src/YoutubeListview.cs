@@ -53,7 +53,8 @@ namespace Fenvivan
 
 		protected override void OnPaint(System.Windows.Forms.PaintEventArgs e)
 		{
-			e.Graphics.DrawLine(new System.Drawing.Pen(Color.FromArgb(170, 170, 170)), new Point(0, Height - 1), new Point(Width - 1, Height - 1));
+			using (System.Drawing.Pen p = new System.Drawing.Pen(Color.FromArgb(170, 170, 170)))
+				e.Graphics.DrawLine(p, new Point(0, Height - 1), new Point(Width - 1, Height - 1));
 
 			vScroll.Size = new Size(vScroll.Width, this.ClientRectangle.Height - 1);
 			vScroll.Location = new System.Drawing.Point(this.ClientRectangle.Width - vScroll.Width - 1, 0);
@@ -154,8 +155,8 @@ namespace Fenvivan
 				vScrollMaximum(itemCount - itemContainer.Height - 1 + vScroll.LargeChange);
 				vScrollEnabled(true);
 				// Pulls the view up by the removed item's height so it stays on the same content,
-				// never below 0.
-				vScrollValue((vScroll.Value - removed) <= 0 ? 0 : vScroll.Value - removed);
+				// never below 0 nor past the overflow.
+				vScrollValue(Math.Min((vScroll.Value - removed) <= 0 ? 0 : vScroll.Value - removed, itemCount - itemContainer.Height));
 				ScrollItems(vScroll.Value);
 			}
 			else
@@ -339,9 +340,11 @@ namespace Fenvivan
         private void Item_DownloadCompleted(DownloadCompletedEventArgs e)
         {
             // Completions arrive from several downloads at once; the lock keeps the counters and
-            // the refill step consistent.
+            // the refill step consistent. The handler is detached, so an item started again is
+            // counted once.
             lock (this)
             {
+                e.Item.DownloadCompleted -= Item_DownloadCompleted;
                 if (e.Succeeded)
                 {
                     succeededDownloads++;

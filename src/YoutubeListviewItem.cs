@@ -279,21 +279,21 @@ namespace Fenvivan
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
+            using LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
             e.Graphics.FillRectangle(lgb, ClientRectangle);
 
             // isFirst suppresses the top separator line; every other row draws it.
             if (!isFirst)
             {
-                Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                using Pen p = new Pen(Color.FromArgb(170, 170, 170));
                 e.Graphics.DrawLine(p, new Point(0, 0), new Point(this.Width - 1, 0));
             }
 
-            Font titleFont = new Font(Font.FontFamily, 12f, FontStyle.Bold);
-            Font artistFont = new Font(Font.FontFamily, 10f);
+            using Font titleFont = new Font(Font.FontFamily, 12f, FontStyle.Bold);
+            using Font artistFont = new Font(Font.FontFamily, 10f);
 
-            SolidBrush regularBrush = new SolidBrush(Color.FromArgb(100, 100, 100));
-            SolidBrush errorBrush = new SolidBrush(Color.FromArgb(200, 0, 0));
+            using SolidBrush regularBrush = new SolidBrush(Color.FromArgb(100, 100, 100));
+            using SolidBrush errorBrush = new SolidBrush(Color.FromArgb(200, 0, 0));
 
             // The title may wrap to two lines within the space between the cover and the buttons,
             // and the artist line sits 3 pixels below its measured height.
@@ -488,7 +488,7 @@ namespace Fenvivan
                     if (WC != null) WC.CancelAsync();
                     if (Converter != null) Converter.Cancel();
                     // Deletes the partly written video file; any exception in these steps is
-                    // swallowed.
+                    // swallowed. A file the web client still holds is deleted once it lets go.
                     if (File.Exists(Properties.Settings.Default.SavePath + @"\" + Video.VideoFilename)) File.Delete(Properties.Settings.Default.SavePath + @"\" + Video.VideoFilename);
                 }
                 catch { }
@@ -582,6 +582,8 @@ namespace Fenvivan
 
         private void WC_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
+            // The client is done on every path, failed and cancelled ones included.
+            ((WebClient)sender).Dispose();
             if (e.Error != null)
             {
                 // Errors after a cancel were already handled in Cancel, so they are ignored here.
@@ -589,13 +591,20 @@ namespace Fenvivan
                 {
                     UpdateLabel("Downloading failed !");
                     // Downloaded is set true even on failure; Download then refuses this item
-                    // until the quality is changed.
+                    // until the quality is changed, which the labels button allows again.
                     Downloaded = true;
                     Downloading = false;
                     downloadButton.Mode = DownloadMode.Waiting;
+                    labelsButtonEnabled(true);
+                    conversionButtonEnabled(true);
                     removeButtonVisible(true);
                     downloadButtonVisible(true);
                     RaiseCompleted(false);
+                }
+                else
+                {
+                    // The cancelled client has only now let go of its partly written file.
+                    try { File.Delete(Properties.Settings.Default.SavePath + @"\" + Video.VideoFilename); } catch { }
                 }
             }
             else

@@ -82,8 +82,10 @@ namespace Fenvivan
 
         public void Cancel()
         {
+            // Kill stops ffmpeg itself; it throws once the process has ended or was released,
+            // when there is nothing left to stop.
             if (convertProcess != null)
-                convertProcess.Close();
+                try { convertProcess.Kill(); } catch { }
         }
 
         public void Convert()
@@ -212,9 +214,15 @@ namespace Fenvivan
                         }
                     }
                 }
+
+                // A killed or failed ffmpeg ends with a non-zero code and did not finish the file.
+                convertProcess.WaitForExit();
+                if (convertProcess.ExitCode != 0)
+                    hasExecuted = false;
             }
 
-            // Without the banner, ffmpeg never reached encoding, so this counts as an error.
+            // Without the banner ffmpeg never reached encoding, and with a non-zero exit it did not
+            // finish; either counts as an error.
             if (!hasExecuted)
             {
                 if (StatusChangedEvent != null)

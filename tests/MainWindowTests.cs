@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -156,6 +158,48 @@ namespace Fenvivan.Tests
             Assert.Equal("Download canceled", Label(item));
             Assert.True(Ui.Field<YoutubeButton>(main, "btnDownload").Enabled);
             Assert.Equal("Waiting ...", Ui.Field<ToolStripStatusLabel>(main, "lblStatus").Text);
+        }
+
+        [Fact]
+        public void Cancel_all_downloads_stops_a_running_conversion()
+        {
+            // Five minutes of sound, long enough to be cancelled while ffmpeg converts it.
+            string recording = Path.Combine(folder, "recording.wav");
+            Process.Start(new ProcessStartInfo("ffmpeg", "-v error -f lavfi -i sine=duration=300 -ar 8000 \"" + recording + "\"") { UseShellExecute = false }).WaitForExit();
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            item.Video.VideoQuality.URL = new Uri(recording).AbsoluteUri;
+
+            Ui.Click(main, "btnDownload_Click");
+            Ui.WaitFor(() => Label(item).StartsWith("Conversion ... ("));
+            Ui.Click(main, "btnCancelAllDownloads_Click");
+
+            Ui.WaitFor(() => Process.GetProcessesByName("ffmpeg").Length == 0, 3);
+            Ui.Settle(500);
+            Assert.False(item.Downloading);
+            Assert.False(item.Downloaded);
+        }
+
+        [Fact]
+        public void A_failed_row_takes_its_quality_again_and_ends_the_next_batch_once()
+        {
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            string url = item.Video.VideoQuality.URL;
+            item.Video.VideoQuality.URL = url + "0";
+
+            DownloadAll();
+            Assert.Equal("Downloading failed !", Label(item));
+
+            item.Video.VideoQuality.URL = url;
+            Ui.OnOpen<frmLabels>(labels => Ui.Click(labels, "btnOK_Click"));
+            Assert.True(Ui.Field<YoutubeButton>(item, "labelsButton").Enabled);
+            Ui.Click(item, "labelsButton_Click");
+            Assert.False(item.Downloaded);
+
+            List<int> batches = new List<int>();
+            list.DownloadsCompleted += e => batches.Add(e.DownloadedItems);
+            DownloadAll();
+            Assert.Equal("Completed !", Label(item));
+            Assert.Equal(new[] { 1 }, batches);
         }
 
         [Fact]

@@ -44,6 +44,32 @@ namespace Fenvivan.Tests
         }
 
         /// <summary>
+        /// Runs the action on the next shown form of this type, once it opens.
+        /// </summary>
+        public static void OnOpen<T>(Action<T> action) where T : Form
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form == null)
+                    return;
+                timer.Dispose();
+                action(form);
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Pumps the message loop for a while, so that work still under way can land.
+        /// </summary>
+        public static void Settle(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            WaitFor(() => DateTime.Now > end);
+        }
+
+        /// <summary>
         /// Pumps the message loop until the condition holds, or fails after the timeout.
         /// </summary>
         public static void WaitFor(Func<bool> condition, int seconds = 60)
