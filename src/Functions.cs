@@ -58,7 +58,7 @@ namespace Fenvivan
                     return false;
                 }
 
-                if (Regex.Match(uri.Host, @"^(www.)?youtube.com$", RegexOptions.IgnoreCase).Success)
+                if (Regex.Match(uri.Host, @"^(www\.)?youtube\.com$", RegexOptions.IgnoreCase).Success)
                 {
                     if (uri.AbsolutePath == "/watch")
                     {
@@ -95,7 +95,7 @@ namespace Fenvivan
 
                     return false;
                 }
-                else if (Regex.Match(uri.Host, @"^(www.)?youtu.be$", RegexOptions.IgnoreCase).Success)
+                else if (Regex.Match(uri.Host, @"^(www\.)?youtu\.be$", RegexOptions.IgnoreCase).Success)
                 {
                     // Short links carry the id directly after the leading slash.
                     Match match = Regex.Match(uri.PathAndQuery, @"^/[a-z0-9-_]{11}", RegexOptions.IgnoreCase);
@@ -130,8 +130,8 @@ namespace Fenvivan
             int minutes = (int)Math.Floor((decimal)(totalseconds / 60)) - (hours * 60);
             int secondss = (int)totalseconds - (hours * 60 * 60) - (minutes * 60);
 
-            // Only the seconds are zero-padded, so 3725 prints as "1:2:05", while 65 prints as
-            // "1:05".
+            // The seconds are zero-padded, and the minutes too once there are hours, so 3725
+            // prints as "1:02:05", while 65 prints as "1:05".
             if (hours == 0)
             {
                 if (secondss == 0)
@@ -154,17 +154,17 @@ namespace Fenvivan
             {
                 if (secondss == 0)
                 {
-                    return hours.ToString() + ":" + minutes.ToString() + ":00";
+                    return hours.ToString() + ":" + minutes.ToString("00") + ":00";
                 }
                 else
                 {
                     if (secondss < 10)
                     {
-                        return hours.ToString() + ":" + minutes.ToString() + ":0" + secondss.ToString();
+                        return hours.ToString() + ":" + minutes.ToString("00") + ":0" + secondss.ToString();
                     }
                     else
                     {
-                        return hours.ToString() + ":" + minutes.ToString() + ":" + secondss.ToString();
+                        return hours.ToString() + ":" + minutes.ToString("00") + ":" + secondss.ToString();
                     }
                 }
             }
@@ -344,8 +344,8 @@ namespace Fenvivan
         public static byte[] imageLinkToByteArray(string imgLink)
         {
             // Unlike the other requests, this one keeps the default proxy setting.
-            var wc = new WebClient();
-            return wc.DownloadData(imgLink);
+            using (var wc = new WebClient())
+                return wc.DownloadData(imgLink);
         }
         #endregion
 

@@ -30,7 +30,8 @@ namespace Fenvivan
 			// On 64-bit Windows the key is looked up under Wow6432Node.
 			if (Environment.Is64BitOperatingSystem == true)
 			{
-				if (Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Apple Computer, Inc.\\iTunes") == null)
+				using Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Wow6432Node\\Apple Computer, Inc.\\iTunes");
+				if (key == null)
 				{
 					return false;
 				}
@@ -38,7 +39,8 @@ namespace Fenvivan
 			}
 			else
 			{
-				if (Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Apple Computer, Inc.\\iTunes") == null)
+				using Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Apple Computer, Inc.\\iTunes");
+				if (key == null)
 				{
 					return false;
 				}

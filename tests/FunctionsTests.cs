@@ -8,10 +8,10 @@ namespace Fenvivan.Tests
         [InlineData(0, "0:00")]
         [InlineData(65, "1:05")]
         [InlineData(75, "1:15")]
-        [InlineData(3600, "1:0:00")]
-        [InlineData(3725, "1:2:05")]
-        [InlineData(3735, "1:2:15")]
-        public void ParseSeconds_pads_only_the_seconds(int seconds, string text)
+        [InlineData(3600, "1:00:00")]
+        [InlineData(3725, "1:02:05")]
+        [InlineData(3735, "1:02:15")]
+        public void ParseSeconds_pads_the_seconds_and_the_minutes_of_an_hour(int seconds, string text)
         {
             Assert.Equal(text, Functions.ParseSeconds(seconds));
         }
