@@ -21,12 +21,22 @@ namespace Fenvivan
 		{
 			this.IsSingleInstance = true;
 			this.ShutdownStyle = ShutdownMode.AfterMainFormCloses;
+			this.Startup += this_Startup;
 			this.StartupNextInstance += this_StartupNextInstance;
 			_main = pMain;
 		}
 		protected override void OnCreateMainForm()
 		{
 			base.MainForm = _main;
+		}
+
+		protected void this_Startup(object sender, StartupEventArgs e)
+		{
+			// Only the first launch starts up; a later one hands its files on instead.
+			foreach (String file in e.CommandLine)
+			{
+				_main.ReadYoutubeFile(file);
+			}
 		}
 
 		protected void this_StartupNextInstance(object sender, StartupNextInstanceEventArgs e)
@@ -54,12 +64,8 @@ namespace Fenvivan
 
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
-			// The form is built and the files from the first launch are read before Run shows it.
+			// The form is built before Run; the files from the first launch are read at its start-up.
 			mainForm = new frmMain();
-			foreach (String file in args)
-			{
-				mainForm.ReadYoutubeFile(file);
-			}
 			// Create the MyApplcation object, setting the main form.
 			SingleInstanceApp myApp = new SingleInstanceApp(mainForm);
 			myApp.Run(args);

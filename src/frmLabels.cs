@@ -184,6 +184,9 @@ namespace Fenvivan
                 MessageBox.Show("Please enter a title !", "Information Missing", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
+            // With no row selected, OK does nothing and the dialog stays open.
+            if (lvQualities.SelectedIndices.Count == 0)
+                return;
             selectedIndex = lvQualities.SelectedIndices[0];
             // Setting DialogResult on a modal form closes it and makes base.ShowDialog return this
             // value.
@@ -199,7 +202,8 @@ namespace Fenvivan
                 if (lvQualities.IsHandleCreated)
                 {
                     frmQualities frmQ = new frmQualities();
-                    YoutubeVideo pVideo = Video;
+                    // A copy carries the highlighted quality, so the video itself is only written on OK.
+                    YoutubeVideo pVideo = new YoutubeVideo(Video.ID, Video.Link, Video.Title, Video.Artist, Video.Album, Video.Duration) { VideoQualityCollection = Video.VideoQualityCollection };
                     pVideo.VideoQuality = Video.VideoQualityCollection[lvQualities.SelectedIndices[0]];
                     int selindex = frmQ.ShowDialog(this, pVideo);
                     // -1 means nothing was chosen in the details dialog, so the current selection

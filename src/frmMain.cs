@@ -47,21 +47,34 @@ namespace Fenvivan
                 this.btnDownload.Enabled = state;
         }
 
+        private delegate void lblStatusTextDelegate(string s);
+        /// <summary>
+        /// Add and the end of a batch run off the UI thread, so the status is set on the
+        /// label's thread.
+        /// </summary>
+        private void lblStatusText(string s)
+        {
+            if (this.InvokeRequired)
+                this.Invoke(new lblStatusTextDelegate(this.lblStatusText), new object[] { s });
+            else
+                this.lblStatus.Text = s;
+        }
+
         public void Add(string s)
         {
             LinkParser lp = new LinkParser(s, this);
             if (!lp.Validate())
             {
-                lblStatus.Text = "Waiting ...";
-                MessageBox.Show("Invalid youtube url", "Error",
+                this.lblStatusText("Waiting ...");
+                this.MsgBox("Invalid youtube url", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
 
             if (lp.GetInfos() == false)
             {
-                lblStatus.Text = "Waiting ...";
-                MessageBox.Show("Could not get the necessary info", "Error",
+                this.lblStatusText("Waiting ...");
+                this.MsgBox("Could not get the necessary info", "Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -71,12 +84,21 @@ namespace Fenvivan
             {
                 this.AddVideo(ytbVideo, true);
             }
-            this.lblStatus.Text = "Waiting ...";
+            this.lblStatusText("Waiting ...");
             // ReSharper restore LoopCanBeConvertedToQuery
         }
 
         public void AddVideo(YoutubeVideo pVideo, bool getCover)
         {
+            // From an adding thread, the cover is fetched there and the rest runs on the UI
+            // thread, where the check and the add below cannot interleave with another thread's.
+            if (this.InvokeRequired)
+            {
+                if (getCover == true) pVideo.GetCover();
+                this.Invoke(new Action(() => this.AddVideo(pVideo, false)));
+                return;
+            }
+
             // Videos are unique by ID, so pasting or loading the same link twice adds it only
             // once.
             if (this.youtubeListview1.Items.Where(c => c.Video.ID == pVideo.ID).Count() > 0)
@@ -221,7 +243,7 @@ namespace Fenvivan
                         }
                         catch
                         {
-                            lblStatus.Text = "The iTunes library failed";
+                            this.lblStatusText("The iTunes library failed");
                         }
                     }
                 }
@@ -243,7 +265,7 @@ namespace Fenvivan
             }
             // These two steps run on every completion, so the Download button is enabled again
             // even after a cancelled or empty run.
-            this.lblStatus.Text = "Waiting ...";
+            this.lblStatusText("Waiting ...");
             this.btnDownloadEnabled(true);
         }
 
@@ -346,7 +368,7 @@ namespace Fenvivan
             this.btnAbout.KeyDown += this.control_KeyDown;
             this.KeyDown += this.control_KeyDown;
             this.youtubeListview1.KeyDown += this.control_KeyDown;
-            this.btnSearch.KeyDown += this.control_KeyDown;
+            this.btnCancelAllDownloads.KeyDown += this.control_KeyDown;
 
             // also scroll if controls have focus
             this.MouseWheel += this.youtubeListview1.control_MouseWheel;
@@ -557,8 +579,9 @@ namespace Fenvivan
                     if (MessageBox.Show("There are some items you have not downloaded yet.\r\nAre you sure you want to exit ?", "Exit", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
                         e.Cancel = true;
                 }
-                // Running downloads are cancelled whenever one of these close reasons applies.
-                this.youtubeListview1.CancelDownload();
+                // Running downloads are cancelled when the window really closes.
+                if (!e.Cancel)
+                    this.youtubeListview1.CancelDownload();
             }
         }
     }

@@ -13,6 +13,9 @@ namespace Fenvivan {
 
         int SearchIndex = 0;
 
+        // The latest search's thread; an older one that is still running leaves the list alone.
+        Thread searchThread;
+
         public frmSearch(frmMain pMainForm) {
             InitializeComponent();
 
@@ -35,9 +38,9 @@ namespace Fenvivan {
 				// The query text is kept so that "Show More" pages through the same search even if
 				// the box is edited afterwards.
 				currentQuery = txtSearch.Text;
-				new Thread(() => {
+				(searchThread = new Thread(() => {
 					Add(currentQuery);
-				}) { IsBackground = true }.Start();
+				}) { IsBackground = true }).Start();
 			}
 		}
 
@@ -67,6 +70,7 @@ namespace Fenvivan {
                 xmlns.AddNamespace("yt", "http://gdata.youtube.com/schemas/2007");
                 XmlNodeList list = xnd.SelectNodes("//x:entry", xmlns);
 
+                if(Thread.CurrentThread != searchThread) return;
                 if(list.Count == 0) {
                     youtubeSearchListview1.BackMessage = "No entries found !";
                     return;
@@ -95,16 +99,18 @@ namespace Fenvivan {
 
 						YoutubeVideo yv = new YoutubeVideo(vi, vu, vt, va, oa, int.Parse(node.SelectSingleNode(".//yt:duration", xmlns).Attributes["seconds"].Value));
 						yv.GetCover();
+						if(Thread.CurrentThread != searchThread) return;
 						youtubeSearchListview1.Add(yv, mainForm);
 					}
 				}
 				// A full page of 15 means more may follow. A shorter page is treated as the last
 				// one.
-				if(list.Count >= 15) {
+				if(list.Count >= 15 && Thread.CurrentThread == searchThread) {
 					youtubeSearchListview1.AddShowMore();
 				}
 			}
 			catch {
+				if(Thread.CurrentThread != searchThread) return;
 				SearchIndex = 0;
 				youtubeSearchListview1.Clear();
 				youtubeSearchListview1.BackMessage = "Unknown search error";
@@ -139,7 +145,7 @@ namespace Fenvivan {
             youtubeSearchListview1.Clear();
             youtubeSearchListview1.Focus();
             youtubeSearchListview1.BackMessage = "Searching ...";
-            new Thread(() => { Add(currentQuery); }) { IsBackground = true }.Start();
+            (searchThread = new Thread(() => { Add(currentQuery); }) { IsBackground = true }).Start();
         }
 
         private void frmSearch_Resize(object sender, EventArgs e) {

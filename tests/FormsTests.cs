@@ -83,7 +83,11 @@ namespace Fenvivan.Tests
                 labels.Shown += (s, e) =>
                 {
                     Ui.Field<YoutubeTextbox>(labels, "txtAlbum").Text = "Other album";
-                    Ui.Field<ListView>(labels, "lvQualities").Items[1].Selected = true;
+                    ListView list = Ui.Field<ListView>(labels, "lvQualities");
+                    list.SelectedItems.Clear();
+                    Ui.Click(labels, "btnOK_Click");
+                    Assert.True(labels.Visible);
+                    list.Items[1].Selected = true;
                     Ui.Click(labels, "btnOK_Click");
                 };
 
@@ -95,14 +99,19 @@ namespace Fenvivan.Tests
         }
     
         [Fact]
-        public void Labels_dialog_keeps_asking_for_a_title()
+        public void Labels_dialog_keeps_asking_for_a_title_and_its_cancel_leaves_the_video()
         {
-            YoutubeVideo video = VideoWith(new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p" });
+            YoutubeVideo video = VideoWith(
+                new YoutubeVideoQuality { itag = 22, DefaultContainer = "MP4", VideoResolution = "720p" },
+                new YoutubeVideoQuality { itag = 43, DefaultContainer = "WebM", VideoResolution = "360p" });
 
             using (frmLabels labels = new frmLabels())
             {
                 labels.Shown += (s, e) =>
                 {
+                    Ui.Field<ListView>(labels, "lvQualities").Items[1].Selected = true;
+                    Ui.OnOpen<frmQualities>(details => Ui.Click(details, "btnCancel_Click"));
+                    Ui.Click(labels, "btnMoreInfo_Click");
                     Ui.Field<YoutubeTextbox>(labels, "txtTitle").Text = " ";
                     Ui.Answer("Information Missing", "OK");
                     Ui.Click(labels, "btnOK_Click");
@@ -114,6 +123,7 @@ namespace Fenvivan.Tests
             }
 
             Assert.Equal("Title", video.Title);
+            Assert.Same(video.VideoQualityCollection[0], video.VideoQuality);
         }
     }
 }

@@ -303,11 +303,13 @@ namespace Fenvivan.Tests
         [Fact]
         public void Closing_with_rows_not_downloaded_asks_first()
         {
-            AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            YoutubeListviewItem item = AddRow("kX3vT9qLm2A", "Night Train", "The Lanterns");
+            Ui.Click(main, "btnDownload_Click");
 
             Ui.Answer("Exit", "No");
             main.Close();
             Assert.True(main.Visible);
+            Assert.False(item.Canceled);
 
             Ui.Answer("Exit", "Yes");
             main.Close();

@@ -172,6 +172,21 @@ namespace Fenvivan.Tests
         }
 
         [Fact]
+        public void A_new_search_replaces_one_still_running()
+        {
+            using (frmMain main = new frmMain())
+            using (frmSearch search = new frmSearch(main))
+            {
+                YoutubeSearchListview results = Search(search, "studio session");
+                Search(search, "field recording");
+
+                Ui.WaitFor(() => results.Items.Count > 0);
+                Ui.Settle(2000);
+                Assert.Equal("pQ7rN2sWd8E", Ui.Field<YoutubeVideo>(Assert.Single(results.Items), "Video").ID);
+            }
+        }
+
+        [Fact]
         public void Search_says_when_nothing_is_found()
         {
             using (frmMain main = new frmMain())
