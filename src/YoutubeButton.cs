@@ -75,9 +75,9 @@ namespace Fenvivan
 				base.AutoSize = value;
 				// Measures with drawFont, the same font OnPaint draws with. For example, text 80.4
 				// by 14.2 with padding 8 gives 81 + 22 = 103 wide and 15 + 16 + 2 = 33 high.
-				Graphics g = this.CreateGraphics();
+				using Graphics g = this.CreateGraphics();
 				SizeF stringSize = g.MeasureString(this.Text, this.drawFont);
-				this.Size = new Size((int)Math.Ceiling(stringSize.Width) + 20 + 2, (int)Math.Ceiling(stringSize.Height) + (2 * this.VerticalPadding) + 2);
+				this.Size = new Size((int)Math.Ceiling(stringSize.Width) + 2 * this.HorizontalPadding + 2, (int)Math.Ceiling(stringSize.Height) + (2 * this.VerticalPadding) + 2);
 			}
 		}
 		/// <summary>
@@ -95,7 +95,7 @@ namespace Fenvivan
 				// Resizes only when AutoSize is on, but always repaints so the new text shows.
 				if (this.AutoSize)
 				{
-					Graphics g = this.CreateGraphics();
+					using Graphics g = this.CreateGraphics();
 					SizeF stringSize = g.MeasureString(this.Text, this.drawFont);
 					this.Size = new Size((int)Math.Ceiling(stringSize.Width) + 20, (int)Math.Ceiling(stringSize.Height) + (2 * this.VerticalPadding));
 				}
@@ -187,7 +187,7 @@ namespace Fenvivan
 
 			//Get rounded rectangle path (3px x and y roundness)
 
-			GraphicsPath rectPath = new GraphicsPath();
+			using GraphicsPath rectPath = new GraphicsPath();
 
 			// The path is traced clockwise from the top left with 3px corner arcs. The right and
 			// bottom edges sit at Width-1 and Height-1 so the 1px border stays inside the client
@@ -215,7 +215,7 @@ namespace Fenvivan
 			e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
 			// Clips the background and text to the rounded shape so the corners stay transparent.
-			e.Graphics.Clip = new Region(rectPath);
+			e.Graphics.SetClip(rectPath);
 			//Draw background
 
 			LinearGradientBrush bBrush = new LinearGradientBrush(this.ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90f);
@@ -223,14 +223,16 @@ namespace Fenvivan
 			if (this._mouseDown)
 			{
 
+				bBrush.Dispose();
 				bBrush = new LinearGradientBrush(this.ClientRectangle, Color.FromArgb(240, 240, 240), Color.FromArgb(230, 230, 230), 90f);
 
 			}
 			e.Graphics.FillRectangle(bBrush, this.ClientRectangle);
+			bBrush.Dispose();
 
 			//Draw text
 
-			StringFormat format = new StringFormat();
+			using StringFormat format = new StringFormat();
 
 			format.Alignment = StringAlignment.Center;
 
@@ -247,11 +249,12 @@ namespace Fenvivan
 
 			// The text box is inset by the padding plus the 1px border on each side, and the text
 			// is centred in it.
-			e.Graphics.DrawString(this.Text, this.drawFont, new SolidBrush(textColor), new RectangleF(new Point(this.HorizontalPadding + 1, this.VerticalPadding + 1), new Size(this.Width - (2 * this.HorizontalPadding) - 2, this.Height - (2 * this.VerticalPadding) - 2)), format);
+			using SolidBrush textBrush = new SolidBrush(textColor);
+			e.Graphics.DrawString(this.Text, this.drawFont, textBrush, new RectangleF(new Point(this.HorizontalPadding + 1, this.VerticalPadding + 1), new Size(this.Width - (2 * this.HorizontalPadding) - 2, this.Height - (2 * this.VerticalPadding) - 2)), format);
 
 			//Draw border
 
-			e.Graphics.Clip = new Region();
+			e.Graphics.ResetClip();
 
 			// The clip is reset to an unbounded region first so the pen stroke along the path edge
 			// is not cut off.
@@ -259,6 +262,7 @@ namespace Fenvivan
 
 			if (this._hasHover)
 			{
+				borderPen.Dispose();
 				borderPen = new Pen(Color.FromArgb(204, 50, 44), 1);
 
 			}
@@ -267,11 +271,13 @@ namespace Fenvivan
 			if (this._mouseDown)
 			{
 
+				borderPen.Dispose();
 				borderPen = new Pen(Color.FromArgb(170, 170, 170), 1);
 
 			}
 
 			e.Graphics.DrawPath(borderPen, rectPath);
+			borderPen.Dispose();
 		}
 		#endregion
 	}

@@ -35,7 +35,14 @@ namespace Fenvivan
 
         #region Properties
 
-        public bool Checked { get; set; }
+        // Setting it repaints, so a state set in code shows at once.
+        public bool Checked
+        {
+            get { return _checked; }
+            set { _checked = value; Invalidate(); }
+        }
+
+        private bool _checked;
 
         protected override Size DefaultSize
         {
@@ -50,7 +57,7 @@ namespace Fenvivan
         {
             base.OnMouseClick(e);
             // The state flips before CheckedChanged is raised, so handlers read the new value.
-            // Setting Checked directly neither raises the event nor repaints.
+            // Setting Checked directly does not raise the event.
             this.Checked = !this.Checked;
 
             if (this.CheckedChanged != null)
@@ -65,7 +72,7 @@ namespace Fenvivan
         {
             base.OnPaint(e);
 
-            Font f = new Font("Arial", 9, FontStyle.Regular);
+            using Font f = new Font("Arial", 9, FontStyle.Regular);
             SizeF size = e.Graphics.MeasureString(this.Text, f);
 
             // The width is set again on every paint to fit the text: 19px of box and gap plus the
@@ -73,24 +80,24 @@ namespace Fenvivan
             this.Width = (int)Math.Ceiling(size.Width) + 19;
 
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            GraphicsPath path;
 
-            path = roundedPath(new Rectangle(Point.Empty, new Size(16, 16)));
+            using GraphicsPath path = roundedPath(new Rectangle(Point.Empty, new Size(16, 16)));
 
             if (this.Checked)
             {
                 // The inner square is offset by 2 on both axes but is still built from Width 14
                 // and Height 14. roundedPath measures its right and bottom edges from the width
                 // and height alone, so this gives an inner square of about 2..13.
-                GraphicsPath checkPath = roundedPath(new Rectangle(new Point(2, 2), new Size(14, 14)));
+                using GraphicsPath checkPath = roundedPath(new Rectangle(new Point(2, 2), new Size(14, 14)));
 
-                LinearGradientBrush b = new LinearGradientBrush(new Rectangle(Point.Empty, new Size(this.Width, f.Height + 6)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
+                using LinearGradientBrush b = new LinearGradientBrush(new Rectangle(Point.Empty, new Size(this.Width, f.Height + 6)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
                 e.Graphics.FillPath(b, checkPath);
             }
 
-            e.Graphics.DrawString(this.Text, f, new SolidBrush(Color.FromArgb(50, 50, 50)), new PointF(19, (this.Height - size.Height) / 2));
+            using SolidBrush textBrush = new SolidBrush(Color.FromArgb(50, 50, 50));
+            e.Graphics.DrawString(this.Text, f, textBrush, new PointF(19, (this.Height - size.Height) / 2));
 
-            Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
+            using Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
 
             e.Graphics.DrawPath(p, path);
         }

@@ -106,7 +106,7 @@ namespace Fenvivan
 
             // Rounded outline with 3-pixel corner arcs; it is used both as the clip for the rows
             // and as the border drawn last.
-            GraphicsPath path = new GraphicsPath();
+            using GraphicsPath path = new GraphicsPath();
             path.AddArc(new Rectangle(new Point(0, 0), new Size(3, 3)), 180, 90);
             path.AddLine(new Point(3, 0), new Point(Width - 4, 0));
             path.AddArc(new Rectangle(new Point(Width - 4, 0), new Size(3, 3)), 270, 90);
@@ -117,9 +117,9 @@ namespace Fenvivan
             path.AddLine(new Point(0, Height - 4), new Point(0, 3));
             path.CloseFigure();
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            e.Graphics.Clip = new Region(path);
+            e.Graphics.SetClip(path);
 
-            StringFormat stringFormat = new StringFormat();
+            using StringFormat stringFormat = new StringFormat();
             stringFormat.LineAlignment = StringAlignment.Center;
 
             for (int i = 0; i < itemList.Count; i++)
@@ -130,31 +130,35 @@ namespace Fenvivan
                 //Separator
                 if (i != 0)
                 {
-                    e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, y), new Point(Width - 1, y));
+                    using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                    e.Graphics.DrawLine(p, new Point(0, y), new Point(Width - 1, y));
                 }
 
                 //Hover
                 if (itemList[i].Equals(_hoverItem) && !itemList[i].Equals(SelectedItem))
                 {
-                    e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(200, 200, 200)), new Rectangle(new Point(0, y), new Size(Width, drawFont.Height + 6)));
+                    using SolidBrush hoverBrush = new SolidBrush(Color.FromArgb(200, 200, 200));
+                    e.Graphics.FillRectangle(hoverBrush, new Rectangle(new Point(0, y), new Size(Width, drawFont.Height + 6)));
                 }
                 //Selected
                 if (itemList[i].Equals(_selectedItem))
                 {
-                    LinearGradientBrush gbrush = new LinearGradientBrush(new Rectangle(new Point(0, y), new Size(Width, drawFont.Height + 6)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
+                    using LinearGradientBrush gbrush = new LinearGradientBrush(new Rectangle(new Point(0, y), new Size(Width, drawFont.Height + 6)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
                     e.Graphics.FillRectangle(gbrush, new Rectangle(new Point(0, y), new Size(Width, drawFont.Height + 6)));
                     // The text brush turns white so the label stays readable on the red gradient.
+                    brush.Dispose();
                     brush = new SolidBrush(Color.White);
                 }
 
                 e.Graphics.DrawString(itemList[i].Text, drawFont, brush, new RectangleF(new PointF(3, y + 3), new SizeF(Width - 3, drawFont.Height)), stringFormat);
+                brush.Dispose();
             }
 
             // The clip is reset before the outline is drawn, because the path's right and bottom
             // edges would otherwise be partly clipped.
-            e.Graphics.Clip = new Region();
+            e.Graphics.ResetClip();
 
-            Pen outlinePen = new Pen(Color.FromArgb(170, 170, 170), 1);
+            using Pen outlinePen = new Pen(Color.FromArgb(170, 170, 170), 1);
             e.Graphics.DrawPath(outlinePen, path);
         }
 

@@ -21,11 +21,12 @@ namespace Fenvivan
             {
                 string caption = "Press CTRL + V to paste a link";
 
-                StringFormat sf = new StringFormat();
+                using StringFormat sf = new StringFormat();
                 sf.Alignment = StringAlignment.Center;
                 sf.LineAlignment = StringAlignment.Center;
-                Font font = new Font("Arial", 14, FontStyle.Bold);
-                e.Graphics.DrawString(caption, font, new SolidBrush(Color.FromArgb(170, 170, 170)), ClientRectangle, sf);
+                using Font font = new Font("Arial", 14, FontStyle.Bold);
+                using SolidBrush brush = new SolidBrush(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawString(caption, font, brush, ClientRectangle, sf);
 
                 return;
             }
@@ -33,11 +34,13 @@ namespace Fenvivan
             {
                 // Rows are taken to be 111px tall: the separator sits under the last row, at y=111
                 // for one row and y=222 for two. No separator is drawn for three or more.
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point (0, 111), new Point (this.Width - 1, 111));
+                using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawLine(p, new Point (0, 111), new Point (this.Width - 1, 111));
             }
             else if (this.Controls.Count == 2)
             {
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 222), new Point(this.Width - 1, 222));
+                using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawLine(p, new Point(0, 222), new Point(this.Width - 1, 222));
             }
 
             foreach (Control ctrl in this.Controls)

@@ -56,10 +56,10 @@ namespace Fenvivan
             if (drawDuration)
             {
                 String dur = Functions.ParseSeconds(Duration);
-                Font StrFont = new Font(Font.FontFamily, 9.25f);
+                using Font StrFont = new Font(Font.FontFamily, 9.25f);
                 SizeF StrSize = e.Graphics.MeasureString(dur, StrFont, new SizeF(154, 84));
-                SolidBrush alphaBrush = new SolidBrush(Color.FromArgb(170, Color.Black));
-                SolidBrush brush = new SolidBrush(Color.White);
+                using SolidBrush alphaBrush = new SolidBrush(Color.FromArgb(170, Color.Black));
+                using SolidBrush brush = new SolidBrush(Color.White);
                 // Anchors the badge's bottom-right corner 6 pixels in from the cover's edge at
                 // (170, 100); 3 pixels of padding on each side make it 6 wider and taller than the
                 // text.

@@ -119,23 +119,24 @@ namespace Fenvivan {
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
             e.Graphics.FillRectangle(Brushes.White, this.ClientRectangle);
-            GraphicsPath gp = roundedPath(new Rectangle(Point.Empty, this.ClientSize));
+            using GraphicsPath gp = roundedPath(new Rectangle(Point.Empty, this.ClientSize));
 
-            Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
+            using Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
             e.Graphics.DrawPath(p, gp);
 
             
             // The clip is set after the border is drawn, so only the text is clipped to the
             // rounded shape.
-            e.Graphics.Clip = new Region(gp);
+            e.Graphics.SetClip(gp);
             // The text area runs from the left border to the buttons at full inner height, and the
             // value is centred in it.
             RectangleF b = new RectangleF(new PointF(1f, 1f), new SizeF(Width - upButton.Width - 2, Height - 2));
-            StringFormat sf = new StringFormat();
+            using StringFormat sf = new StringFormat();
             sf.Alignment = StringAlignment.Center;
             sf.LineAlignment = StringAlignment.Center;
 
-            e.Graphics.DrawString(Value.ToString(), drawFont, new SolidBrush(Color.FromArgb(50, 50, 50)), b, sf);
+            using SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+            e.Graphics.DrawString(Value.ToString(), drawFont, brush, b, sf);
         }
 
         /// <summary>
@@ -213,18 +214,22 @@ namespace Fenvivan {
                 
                 LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
                 if(_mouseDown == true) {
+                    lgb.Dispose();
                     lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(240, 240, 240), Color.FromArgb(230, 230, 230), 90);
                 }
                 e.Graphics.FillRectangle(lgb, ClientRectangle);
+                lgb.Dispose();
 
                 Pen p = new Pen(Color.FromArgb(204, 204, 204), 1);
 
                 if(_hasHover == true) {
+                    p.Dispose();
                     p = new Pen(Color.FromArgb(204, 50, 44), 1);
                 }
 
                 // The pressed colour overrides the hover colour.
                 if(_mouseDown == true) {
+                    p.Dispose();
                     p = new Pen(Color.FromArgb(170, 170, 170), 1);
                 }
 
@@ -235,7 +240,7 @@ namespace Fenvivan {
                 if(Mode == YoutubeNumericUpDownButtonMode.Up) {
                     e.Graphics.DrawLine(p, new Point(0, Height - 1), new Point(Width - 1, Height - 1));
 
-                    GraphicsPath gp = new GraphicsPath();
+                    using GraphicsPath gp = new GraphicsPath();
                     // The triangle is centred on x 10 of the 20px width. Up has its apex at y 2
                     // and base at y 7; Down is the mirror image, with base at y 3 and apex at y 8.
                     gp.AddLine(new Point(7, 7), new Point(10, 2));
@@ -244,19 +249,22 @@ namespace Fenvivan {
 
                     gp.CloseFigure();
 
-                    e.Graphics.FillPath(new SolidBrush(Color.FromArgb(50, 50, 50)), gp);
+                    using SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                    e.Graphics.FillPath(brush, gp);
                 }
                 else {
                     e.Graphics.DrawLine(p, Point.Empty, new Point(Width - 1, 0));
-                    GraphicsPath gp = new GraphicsPath();
+                    using GraphicsPath gp = new GraphicsPath();
                     gp.AddLine(new Point(7, 3), new Point(10, 8));
                     gp.AddLine(new Point(10, 8), new Point(13, 3));
                     gp.AddLine(new Point(13, 3), new Point(7, 3));
 
                     gp.CloseFigure();
 
-                    e.Graphics.FillPath(new SolidBrush(Color.FromArgb(50, 50, 50)), gp);
+                    using SolidBrush brush = new SolidBrush(Color.FromArgb(50, 50, 50));
+                    e.Graphics.FillPath(brush, gp);
                 }
+                p.Dispose();
             }
         }
 

@@ -56,7 +56,7 @@ namespace Fenvivan
         {
             base.OnPaint(e);
 
-            GraphicsPath path = new GraphicsPath();
+            using GraphicsPath path = new GraphicsPath();
 
             // The outline is four 3x3 corner arcs joined by straight edges, inset by one pixel on
             // the right and bottom so the 1px border pen stays inside the client area.
@@ -77,9 +77,9 @@ namespace Fenvivan
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             // Clipping to the rounded path keeps both gradient fills from showing in the square
             // corners.
-            e.Graphics.Clip = new Region(path);
+            e.Graphics.SetClip(path);
 
-            LinearGradientBrush brs = new LinearGradientBrush(this.ClientRectangle, Color.Black, Color.Black, 90);
+            using LinearGradientBrush brs = new LinearGradientBrush(this.ClientRectangle, Color.Black, Color.Black, 90);
             ColorBlend cbl = new ColorBlend();
 
             cbl.Positions = new float[]{ 0, 0.5F, 1};
@@ -88,15 +88,15 @@ namespace Fenvivan
 
             e.Graphics.FillRectangle(brs, this.ClientRectangle);
 
-            LinearGradientBrush bw = new LinearGradientBrush(new Rectangle(new Point(0, 0), new Size(this.Width, this.Height)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
+            using LinearGradientBrush bw = new LinearGradientBrush(new Rectangle(new Point(0, 0), new Size(this.Width, this.Height)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
             // Ceiling makes any nonzero value show at least one pixel; for example, Width 100 and
             // Value 1 give a 1px bar, and Width 250 and Value 33 give 82.5, drawn as 83.
             e.Graphics.FillRectangle(bw, new Rectangle(Point.Empty, new Size((int)Math.Ceiling((double)this.Width * (double)this._value / 100), this.Height)));
 
             // The clip is reset before the border is drawn, so the outline is not trimmed by its
             // own path.
-            e.Graphics.Clip = new Region();
-            Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
+            e.Graphics.ResetClip();
+            using Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
 
             e.Graphics.DrawPath(p, path);
         }

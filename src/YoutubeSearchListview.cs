@@ -25,19 +25,22 @@ namespace Fenvivan
         {
             if (this.Controls.Count == 0)
             {
-                StringFormat format = new StringFormat();
+                using StringFormat format = new StringFormat();
                 format.Alignment = StringAlignment.Center;
                 format.LineAlignment = StringAlignment.Center;
-                Font drawFont = new Font("Arial", 14, FontStyle.Bold);
-                e.Graphics.DrawString(BackMessage, drawFont, new SolidBrush(Color.FromArgb(170, 170, 170)), this.ClientRectangle, format);
+                using Font drawFont = new Font("Arial", 14, FontStyle.Bold);
+                using SolidBrush brush = new SolidBrush(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawString(BackMessage, drawFont, brush, this.ClientRectangle, format);
             }
             else if (this.Controls.Count == 1)
             {
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 111), new Point(this.Width - 1, 111));
+                using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawLine(p, new Point(0, 111), new Point(this.Width - 1, 111));
             }
             else if (this.Controls.Count == 2)
             {
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 222), new Point(this.Width - 1, 222));
+                using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+                e.Graphics.DrawLine(p, new Point(0, 222), new Point(this.Width - 1, 222));
             }
             // Every child is stretched to the container width on each paint as well as on resize.
             foreach (Control control in this.Controls)
@@ -109,7 +112,8 @@ namespace Fenvivan
         }
         protected override void OnPaint(PaintEventArgs e)
         {
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 0), new Point(Width - 1, 0));
+            using (Pen p = new Pen(Color.FromArgb(170, 170, 170)))
+                e.Graphics.DrawLine(p, new Point(0, 0), new Point(Width - 1, 0));
             vScroll.Size = new Size(vScroll.Width, ClientRectangle.Height - 1);
             vScroll.Location = new Point(ClientRectangle.Width - vScroll.Width - 1, 1);
             itemContainer.Size = new Size(this.ClientRectangle.Width - vScroll.Width, this.ClientRectangle.Height - 1);
@@ -213,8 +217,8 @@ namespace Fenvivan
                 // rows in a 300-pixel container gives a scroll range of 0 to 200.
                 vScrollMaximum(height - itemContainer.Height - 1 + vScroll.LargeChange);
                 vScrollEnabled(true);
-                // Never lets the value go below zero after a removal.
-                vScrollValue(((vScroll.Value - removed) <= 0) ? 0 : vScroll.Value - removed);
+                // Never lets the value go below zero after a removal, nor past the overflow.
+                vScrollValue(Math.Min(((vScroll.Value - removed) <= 0) ? 0 : vScroll.Value - removed, height - itemContainer.Height));
                 ScrollItems(vScroll.Value);
             }
             else

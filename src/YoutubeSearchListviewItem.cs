@@ -93,18 +93,19 @@ namespace Fenvivan
 		//Paint background, separator, title and artist
 		protected override void OnPaint(PaintEventArgs e)
 		{
-			LinearGradientBrush bBrush = new LinearGradientBrush(this.ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90f);
+			using LinearGradientBrush bBrush = new LinearGradientBrush(this.ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90f);
 			e.Graphics.FillRectangle(bBrush, this.ClientRectangle);
 
 			// The first row draws no separator line at its top.
 			if (!isFirst)
 			{
-				e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 0), new Point(this.Width - 1, 0));
+				using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+				e.Graphics.DrawLine(p, new Point(0, 0), new Point(this.Width - 1, 0));
 			}
 
-			Font titleFont = new Font(this.Font.FontFamily, 12f, FontStyle.Bold);
-			Font artistFont = new Font(this.Font.FontFamily, 10f);
-			SolidBrush textBrush = new SolidBrush(Color.FromArgb(100, 100, 100));
+			using Font titleFont = new Font(this.Font.FontFamily, 12f, FontStyle.Bold);
+			using Font artistFont = new Font(this.Font.FontFamily, 10f);
+			using SolidBrush textBrush = new SolidBrush(Color.FromArgb(100, 100, 100));
 
 			// The available width is the row width minus the 180px left offset and a 10px margin.
 			// The title is capped at two lines.

@@ -56,12 +56,13 @@ namespace Fenvivan {
 		bool isFirst = false;
 
 		protected override void OnPaint(PaintEventArgs e) {
-			LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
+			using LinearGradientBrush lgb = new LinearGradientBrush(ClientRectangle, Color.FromArgb(250, 250, 250), Color.FromArgb(220, 220, 220), 90);
 			e.Graphics.FillRectangle(lgb, ClientRectangle);
 
 			// A top separator is drawn on every row except the first.
 			if(isFirst == false) {
-				e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), new Point(0, 0), new Point(Width - 1, 0));
+				using Pen p = new Pen(Color.FromArgb(170, 170, 170));
+				e.Graphics.DrawLine(p, new Point(0, 0), new Point(Width - 1, 0));
 			}
 		}
 

@@ -17,7 +17,8 @@ namespace Fenvivan
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            e.Graphics.DrawLine(new Pen(Color.FromArgb(170, 170, 170)), Point.Empty, new Point(this.Width - 1, 0));
+            using (Pen p = new Pen(Color.FromArgb(170, 170, 170)))
+                e.Graphics.DrawLine(p, Point.Empty, new Point(this.Width - 1, 0));
         }
     }
 }

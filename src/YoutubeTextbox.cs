@@ -144,7 +144,7 @@ namespace Fenvivan {
         protected override void OnPaint(PaintEventArgs e) {
             base.OnPaint(e);
 
-            GraphicsPath gp = new GraphicsPath();
+            using GraphicsPath gp = new GraphicsPath();
 
             // The rounded outline has 3px corner arcs. Right and bottom sit at Width-1 and
             // Height-1 so the 1px pen stays inside the control.
@@ -161,20 +161,22 @@ namespace Fenvivan {
             e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
             // Clips to the outline before clearing, so the corners outside the arcs stay
             // transparent. The clip is then reset so the border stroke isn't cut.
-            e.Graphics.Clip = new Region(gp);
+            e.Graphics.SetClip(gp);
 
             e.Graphics.Clear(Color.FromArgb(250, 250, 250));
 
-            e.Graphics.Clip = new Region();
+            e.Graphics.ResetClip();
 
             Pen p = new Pen(Color.FromArgb(170, 170, 170), 1);
 
             // The border is red while hovered or focused and grey otherwise.
             if(_hasHover == true) {
+                p.Dispose();
                 p = new Pen(Color.FromArgb(204, 50, 44), 1);
             }
 
             e.Graphics.DrawPath(p, gp);
+            p.Dispose();
         }
     }
 }

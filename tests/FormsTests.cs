@@ -34,7 +34,12 @@ namespace Fenvivan.Tests
             {
                 options.Show();
                 Ui.Field<YoutubeTextbox>(options, "txtSavePath").Text = folder;
-                Ui.Field<YoutubeCheckbox>(options, "cbConvertVideo").Checked = false;
+                YoutubeCheckbox convert = Ui.Field<YoutubeCheckbox>(options, "cbConvertVideo");
+                Ui.Settle(300);
+                bool repainted = false;
+                convert.Paint += (s, e) => repainted = true;
+                convert.Checked = false;
+                Ui.WaitFor(() => repainted, 5);
                 YoutubeListbox audio = Ui.Field<YoutubeListbox>(options, "cbAudioFormat");
                 audio.SelectedItem = Ui.Field<List<YoutubeListboxItem>>(audio, "itemList").First(i => (AudioFormats)i.Item == AudioFormats.MP3);
                 Ui.Field<YoutubeNumericUpDown>(options, "nudMaximumSimultaneousDownloads").Value = 1;
