@@ -31,16 +31,7 @@ namespace Fenvivan.Tests
         /// </summary>
         public static void Answer(string title, string button)
         {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title);
-                if (box == null)
-                    return;
-                timer.Dispose();
-                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-            };
-            timer.Start();
+            When<Form>(f => f.Text == title, box => box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick());
         }
 
         /// <summary>
@@ -48,10 +39,18 @@ namespace Fenvivan.Tests
         /// </summary>
         public static void OnOpen<T>(Action<T> action) where T : Form
         {
+            When<T>(f => f.Visible, action);
+        }
+
+        /// <summary>
+        /// Runs the action once, on the first open form of this type that matches.
+        /// </summary>
+        static void When<T>(Func<T, bool> match, Action<T> action) where T : Form
+        {
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(match);
                 if (form == null)
                     return;
                 timer.Dispose();
