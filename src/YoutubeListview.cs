@@ -24,7 +24,7 @@ namespace Fenvivan
 		/// the current items. Add raises it and Remove lowers it.
 		/// </summary>
 		private int itemIndex = 0;
-        private DownloadsCompletedHandler DownloadsCompletedEvent;
+        public event DownloadsCompletedHandler DownloadsCompleted;
 	    private int succeededDownloads;
         private int downloadingItemsCount;
 
@@ -266,41 +266,9 @@ namespace Fenvivan
 	            item.DownloadCompleted -= Item_DownloadCompleted;
                 item.Cancel("Download canceled");
 	        }
-            if (DownloadsCompletedEvent != null)
-                DownloadsCompletedEvent(new DownloadsCompletedEventArgs(succeededDownloads));
+            if (DownloadsCompleted != null)
+                DownloadsCompleted(new DownloadsCompletedEventArgs(succeededDownloads));
 	    }
-
-        /// <summary>
-        /// Lock-free add and remove: retries CompareExchange until no other thread changed the
-        /// delegate in between.
-        /// </summary>
-        public event DownloadsCompletedHandler DownloadsCompleted
-        {
-            add
-            {
-                var initial = DownloadsCompletedEvent;
-                DownloadsCompletedHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (DownloadsCompletedHandler)Delegate.Combine(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref DownloadsCompletedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
-            remove
-            {
-                var initial = DownloadsCompletedEvent;
-                DownloadsCompletedHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (DownloadsCompletedHandler)Delegate.Remove(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref DownloadsCompletedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
-        }
 
         /// <summary>
         /// Resets the counters and starts up to MaximumSimultaneousDownloads pending items. With
@@ -313,8 +281,8 @@ namespace Fenvivan
 
             if (Items.Where(checkItem => checkItem.Downloading == false && checkItem.Downloaded == false && checkItem.HasQualities).Count() <= 0)
             {
-                if (DownloadsCompletedEvent != null)
-                    DownloadsCompletedEvent(new DownloadsCompletedEventArgs(succeededDownloads));
+                if (DownloadsCompleted != null)
+                    DownloadsCompleted(new DownloadsCompletedEventArgs(succeededDownloads));
                 return;
             }
 
@@ -402,8 +370,8 @@ namespace Fenvivan
                 // reports Downloading.
                 if (Items.Where(checkItem => checkItem.Downloading).Count() == 0)
                 {
-                    if (DownloadsCompletedEvent != null)
-                        DownloadsCompletedEvent(new DownloadsCompletedEventArgs(succeededDownloads));
+                    if (DownloadsCompleted != null)
+                        DownloadsCompleted(new DownloadsCompletedEventArgs(succeededDownloads));
                 }
             }
         }

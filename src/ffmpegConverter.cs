@@ -15,69 +15,13 @@ namespace Fenvivan
     public class ffmpegConverter
     {
         private YoutubeListviewItem pItem;
-        private ffmpegProgressChangedEventHandler ProgressChangedEvent;
-        private ffmpegStatusChangedEventHandler StatusChangedEvent;
+        public event ffmpegProgressChangedEventHandler ProgressChanged;
+        public event ffmpegStatusChangedEventHandler StatusChanged;
         private Process convertProcess;
 
         public ffmpegConverter(YoutubeListviewItem nItem)
         {
             pItem = nItem;
-        }
-
-        public event ffmpegProgressChangedEventHandler ProgressChanged
-        {
-            add
-            {
-                var initial = ProgressChangedEvent;
-                ffmpegProgressChangedEventHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (ffmpegProgressChangedEventHandler)Delegate.Combine(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref ProgressChangedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
-            remove
-            {
-                var initial = ProgressChangedEvent;
-                ffmpegProgressChangedEventHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (ffmpegProgressChangedEventHandler)Delegate.Remove(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref ProgressChangedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
-        }
-
-        public event ffmpegStatusChangedEventHandler StatusChanged
-        {
-            add
-            {
-                var initial = StatusChangedEvent;
-                ffmpegStatusChangedEventHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (ffmpegStatusChangedEventHandler)Delegate.Combine(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref StatusChangedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
-            remove
-            {
-                var initial = StatusChangedEvent;
-                ffmpegStatusChangedEventHandler workingValue;
-                do
-                {
-                    workingValue = initial;
-                    var newValue = (ffmpegStatusChangedEventHandler)Delegate.Remove(workingValue, value);
-                    initial = System.Threading.Interlocked.CompareExchange(ref StatusChangedEvent, newValue, workingValue);
-                }
-                while ((object)initial != (object)workingValue);
-            }
         }
 
         public void Cancel()
@@ -101,8 +45,8 @@ namespace Fenvivan
             {
                 // For failures the sender is a message string; otherwise it is this converter.
                 // Handlers must not assume the sender's type.
-                if (StatusChangedEvent != null)
-                    StatusChangedEvent("ffmpeg executable not found", new ffmpegStatusChangedEventArgs(pItem, true, false));
+                if (StatusChanged != null)
+                    StatusChanged("ffmpeg executable not found", new ffmpegStatusChangedEventArgs(pItem, true, false));
                 return;
             }
 
@@ -116,8 +60,8 @@ namespace Fenvivan
                         File.Delete(Properties.Settings.Default.SavePath + "\\" + pItem.Video.AudioFilename);
                         break;
                     case DuplicateMode.Cancel:
-                        if (StatusChangedEvent != null)
-                            StatusChangedEvent("Audio file already exists", new ffmpegStatusChangedEventArgs(pItem, true, false));
+                        if (StatusChanged != null)
+                            StatusChanged("Audio file already exists", new ffmpegStatusChangedEventArgs(pItem, true, false));
                         return;
                 }
                 int addInt = 1;
@@ -148,8 +92,8 @@ namespace Fenvivan
 
                 if (!convertProcess.Start())
                 {
-                    if (StatusChangedEvent != null)
-                        StatusChangedEvent("Could not start ffmpeg process", new ffmpegStatusChangedEventArgs(pItem, true, false));
+                    if (StatusChanged != null)
+                        StatusChanged("Could not start ffmpeg process", new ffmpegStatusChangedEventArgs(pItem, true, false));
                     return;
                 }
 
@@ -181,8 +125,8 @@ namespace Fenvivan
                             hasExecuted = true;
                             if (!durationDone)
                             {
-                                if (ProgressChangedEvent != null)
-                                    ProgressChangedEvent(this, new ffmpegProgressChangedEventArgs(pItem));
+                                if (ProgressChanged != null)
+                                    ProgressChanged(this, new ffmpegProgressChangedEventArgs(pItem));
                             }
                         }
 
@@ -199,16 +143,16 @@ namespace Fenvivan
                                     if ((currentConversion = stringToSeconds(stateMatch.Groups[1].Value)) != 0)
                                     {
                                         var returnValue = (int)((currentConversion / durationSeconds) * 100);
-                                        if (ProgressChangedEvent != null)
-                                            ProgressChangedEvent(this, new ffmpegProgressChangedEventArgs(pItem, returnValue));
+                                        if (ProgressChanged != null)
+                                            ProgressChanged(this, new ffmpegProgressChangedEventArgs(pItem, returnValue));
                                     }
                                 }
                                 else
                                 {
                                     // After the start, any line without time= is reported as an
                                     // unknown conversion line, not an error.
-                                    if (StatusChangedEvent != null)
-                                        StatusChangedEvent(this, new ffmpegStatusChangedEventArgs(pItem, false, true));
+                                    if (StatusChanged != null)
+                                        StatusChanged(this, new ffmpegStatusChangedEventArgs(pItem, false, true));
                                 }
                             }
                         }
@@ -225,13 +169,13 @@ namespace Fenvivan
             // finish; either counts as an error.
             if (!hasExecuted)
             {
-                if (StatusChangedEvent != null)
-                    StatusChangedEvent("Conversion process did not execute", new ffmpegStatusChangedEventArgs(pItem, true, false));
+                if (StatusChanged != null)
+                    StatusChanged("Conversion process did not execute", new ffmpegStatusChangedEventArgs(pItem, true, false));
                 return;
             }
 
-            if (StatusChangedEvent != null)
-                StatusChangedEvent(this, new ffmpegStatusChangedEventArgs(pItem, false, false));
+            if (StatusChanged != null)
+                StatusChanged(this, new ffmpegStatusChangedEventArgs(pItem, false, false));
         }
 
         private static String EscapeArgument(String value)
