@@ -82,9 +82,9 @@ namespace Fenvivan
                 convertProcess.StartInfo.FileName = Application.StartupPath + "\\Executables\\ffmpeg";
                 convertProcess.StartInfo.UseShellExecute = false;
                 // -vn drops the video, output is 44.1 kHz stereo, and the bitrate comes from the
-                // video quality. AudioFormat 1 selects the AAC encoder and anything else MP3. -y
+                // video quality. AudioFormat M4A selects the AAC encoder and anything else MP3. -y
                 // lets ffmpeg overwrite.
-                convertProcess.StartInfo.Arguments = "-i \"" + EscapeArgument(Properties.Settings.Default.SavePath + "\\" + pItem.Video.VideoFilename) + "\" -vn -ar 44100 -ac 2 -ab " + pItem.Video.VideoQuality.AudioBitrate + "k -acodec " + ((Properties.Settings.Default.AudioFormat == 1) ? "libvo_aacenc" : "libmp3lame") + " -y \"" + EscapeArgument(Properties.Settings.Default.SavePath + "\\" + pItem.Video.AudioFilename) + "\"";
+                convertProcess.StartInfo.Arguments = "-i \"" + EscapeArgument(Properties.Settings.Default.SavePath + "\\" + pItem.Video.VideoFilename) + "\" -vn -ar 44100 -ac 2 -ab " + pItem.Video.VideoQuality.AudioBitrate + "k -acodec " + (((AudioFormats)Properties.Settings.Default.AudioFormat == AudioFormats.M4A) ? "libvo_aacenc" : "libmp3lame") + " -y \"" + EscapeArgument(Properties.Settings.Default.SavePath + "\\" + pItem.Video.AudioFilename) + "\"";
                 // ffmpeg writes the duration and progress to stderr, which is read line by line
                 // below.
                 convertProcess.StartInfo.RedirectStandardError = true;
