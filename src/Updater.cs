@@ -15,11 +15,9 @@ namespace Fenvivan
             MD5CryptoServiceProvider md5CryptoServiceProvider = new MD5CryptoServiceProvider();
             // Hash of the running executable, as lowercase hex; the service compares it to decide
             // whether a newer build exists.
-            byte[] array = md5CryptoServiceProvider.ComputeHash(File.ReadAllBytes(Application.ExecutablePath));
-            byte[] array2 = array;
-            for (int i = 0; i < array2.Length; i++)
+            byte[] hash = md5CryptoServiceProvider.ComputeHash(File.ReadAllBytes(Application.ExecutablePath));
+            foreach (byte b in hash)
             {
-                byte b = array2[i];
                 md5 += b.ToString("x2");
             }
             md5CryptoServiceProvider.Clear();
