@@ -124,47 +124,46 @@ namespace Fenvivan
         /// <returns>string</returns>
         public static string ParseSeconds(int totalseconds)
         {
-            // The integer division already truncates, so Floor has no effect. For example, 3725
-            // gives 1 hour, 2 minutes and 5 seconds.
-            int hours = (int)Math.Floor((decimal)(totalseconds / 60 / 60));
-            int minutes = (int)Math.Floor((decimal)(totalseconds / 60)) - (hours * 60);
-            int secondss = (int)totalseconds - (hours * 60 * 60) - (minutes * 60);
+            // For example, 3725 gives 1 hour, 2 minutes and 5 seconds.
+            int hours = totalseconds / 60 / 60;
+            int minutes = totalseconds / 60 - (hours * 60);
+            int seconds = totalseconds - (hours * 60 * 60) - (minutes * 60);
 
             // The seconds are zero-padded, and the minutes too once there are hours, so 3725
             // prints as "1:02:05", while 65 prints as "1:05".
             if (hours == 0)
             {
-                if (secondss == 0)
+                if (seconds == 0)
                 {
                     return minutes.ToString() + ":00";
                 }
                 else
                 {
-                    if (secondss < 10)
+                    if (seconds < 10)
                     {
-                        return minutes.ToString() + ":0" + secondss.ToString();
+                        return minutes.ToString() + ":0" + seconds.ToString();
                     }
                     else
                     {
-                        return minutes.ToString() + ":" + secondss.ToString();
+                        return minutes.ToString() + ":" + seconds.ToString();
                     }
                 }
             }
             else
             {
-                if (secondss == 0)
+                if (seconds == 0)
                 {
                     return hours.ToString() + ":" + minutes.ToString("00") + ":00";
                 }
                 else
                 {
-                    if (secondss < 10)
+                    if (seconds < 10)
                     {
-                        return hours.ToString() + ":" + minutes.ToString("00") + ":0" + secondss.ToString();
+                        return hours.ToString() + ":" + minutes.ToString("00") + ":0" + seconds.ToString();
                     }
                     else
                     {
-                        return hours.ToString() + ":" + minutes.ToString("00") + ":" + secondss.ToString();
+                        return hours.ToString() + ":" + minutes.ToString("00") + ":" + seconds.ToString();
                     }
                 }
             }
@@ -243,28 +242,27 @@ namespace Fenvivan
         {
             // Follows the same thresholds as the int version, but the arithmetic stays in decimal
             // with no float rounding.
-            decimal flsize = size;
-            if (flsize > 1000)
+            if (size > 1000)
             {
-                if (flsize > 1000000)
+                if (size > 1000000)
                 {
-                    if (flsize > 1000000000)
+                    if (size > 1000000000)
                     {
-                        return (flsize / 1000 / 1000 / 1000).ToString("F") + " GB";
+                        return (size / 1000 / 1000 / 1000).ToString("F") + " GB";
                     }
                     else
                     {
-                        return (flsize / 1000 / 1000).ToString("F") + " MB";
+                        return (size / 1000 / 1000).ToString("F") + " MB";
                     }
                 }
                 else
                 {
-                    return (flsize / 1000).ToString("F") + " kB";
+                    return (size / 1000).ToString("F") + " kB";
                 }
             }
             else
             {
-                return flsize.ToString("F") + " B";
+                return size.ToString("F") + " B";
             }
         }
         #endregion
