@@ -231,7 +231,7 @@ namespace Fenvivan
 
                 // The stream map arrives percent-encoded twice, so it is unescaped twice before
                 // the parameters inside it can be matched.
-                string unqescape = Uri.UnescapeDataString(Uri.UnescapeDataString(matchEncodedstreammap.Groups[1].Value));
+                string unescapedStreamMap = Uri.UnescapeDataString(Uri.UnescapeDataString(matchEncodedstreammap.Groups[1].Value));
 
                 Match matchFmtlist = Regex.Match(html, @"fmt_list=([^\\]*)");
 
@@ -243,14 +243,14 @@ namespace Fenvivan
                 }
 
                 // The format list is encoded only once, so a single unescape is enough here.
-                string unqescape2 = Uri.UnescapeDataString(matchFmtlist.Groups[1].Value);
+                string unescapedFmtList = Uri.UnescapeDataString(matchFmtlist.Groups[1].Value);
 
                 List<FMTParameter> fmtlist = new List<FMTParameter>();
 
                 // Each comma-separated entry is split on '/': the first piece is the itag and the
                 // second the resolution. An entry without '/' throws and ends in "Unknown quality
                 // error".
-                foreach (string s in unqescape2.Split(','))
+                foreach (string s in unescapedFmtList.Split(','))
                 {
                     var l = s.Split('/');
                     fmtlist.Add(new FMTParameter() { itag = l[0], resolution = l[1] });
@@ -258,7 +258,7 @@ namespace Fenvivan
 
                 // Only plain http hosts match here. The host and path are taken from the first url
                 // in the map and reused for every quality.
-                Match matchHostPath = Regex.Match(unqescape, @"url=(http:\/\/[^\/]*\/videoplayback\?)");
+                Match matchHostPath = Regex.Match(unescapedStreamMap, @"url=(http:\/\/[^\/]*\/videoplayback\?)");
 
                 if (!matchHostPath.Success)
                 {
@@ -271,7 +271,7 @@ namespace Fenvivan
 
                 // The cp, ip, id, gcr, expire and upn values come from their first occurrence
                 // only, and the same values go into every quality's URL.
-                Match matchCp = Regex.Match(unqescape, @"cp=([^&,]*)");
+                Match matchCp = Regex.Match(unescapedStreamMap, @"cp=([^&,]*)");
 
                 if (!matchCp.Success)
                 {
@@ -282,7 +282,7 @@ namespace Fenvivan
 
                 string CPParam = matchCp.Groups[1].Value;
 
-                Match matchIp = Regex.Match(unqescape, @"ip=([^&,]*)");
+                Match matchIp = Regex.Match(unescapedStreamMap, @"ip=([^&,]*)");
 
                 if (!matchIp.Success)
                 {
@@ -293,7 +293,7 @@ namespace Fenvivan
 
                 string IPParam = matchIp.Groups[1].Value;
 
-                Match matchId = Regex.Match(unqescape, @"id=([^&,]*)");
+                Match matchId = Regex.Match(unescapedStreamMap, @"id=([^&,]*)");
 
                 if (!matchId.Success)
                 {
@@ -304,7 +304,7 @@ namespace Fenvivan
 
                 string IDParam = matchId.Groups[1].Value;
 
-                Match matchGcr = Regex.Match(unqescape, @"gcr=([^&,]*)");
+                Match matchGcr = Regex.Match(unescapedStreamMap, @"gcr=([^&,]*)");
                 // gcr is optional. An empty value means the "&gcr=" part is left out of the URL
                 // altogether.
                 string GCRParam = string.Empty;
@@ -313,7 +313,7 @@ namespace Fenvivan
                     GCRParam = matchGcr.Groups[1].Value;
                 }
 
-                Match matchExpire = Regex.Match(unqescape, @"expire=([^&,]*)");
+                Match matchExpire = Regex.Match(unescapedStreamMap, @"expire=([^&,]*)");
 
                 if (!matchExpire.Success)
                 {
@@ -328,7 +328,7 @@ namespace Fenvivan
                 string KeyParam = "yt1";
                 string IPBitsParam = "8";
 
-                Match matchUpn = Regex.Match(unqescape, @"upn=([^&,]*)");
+                Match matchUpn = Regex.Match(unescapedStreamMap, @"upn=([^&,]*)");
 
                 if (!matchUpn.Success)
                 {
@@ -342,7 +342,7 @@ namespace Fenvivan
                 // The sparams and sig values differ per format. Later they are paired with
                 // fmt_list by position, so the i-th match is assumed to belong to the i-th format
                 // entry.
-                MatchCollection matchSparams = Regex.Matches(unqescape, @"sparams=([^&,]*)");
+                MatchCollection matchSparams = Regex.Matches(unescapedStreamMap, @"sparams=([^&,]*)");
 
                 if (matchSparams.Count < 1)
                 {
@@ -360,7 +360,7 @@ namespace Fenvivan
                     return;
                 }
 
-                MatchCollection matchSig = Regex.Matches(unqescape, @"sig=([^&,]*)");
+                MatchCollection matchSig = Regex.Matches(unescapedStreamMap, @"sig=([^&,]*)");
 
                 if (matchSig.Count < 1)
                 {
