@@ -23,7 +23,7 @@ namespace Fenvivan
 		/// Running y-offset where the next added item is placed; it equals the summed heights of
 		/// the current items. Add raises it and Remove lowers it.
 		/// </summary>
-		private int itemIndex = 0;
+		private int nextItemY = 0;
         public event DownloadsCompletedHandler DownloadsCompleted;
 	    private int succeededDownloads;
         private int downloadingItemsCount;
@@ -141,22 +141,22 @@ namespace Fenvivan
 
 		private void checkScrollbar(Int32 removed = 0)
 		{
-			int itemCount = 0;
+			int itemsHeight = 0;
 
 			foreach (Control c in itemContainer.Controls)
-				itemCount = itemCount + c.Height;
+				itemsHeight = itemsHeight + c.Height;
 
-			if (itemCount > itemContainer.Height)
+			if (itemsHeight > itemContainer.Height)
 			{
 				vScrollMinimum(0);
 				// Example: items 400 px high in a 300 px container give Maximum = 400 - 300 - 1 +
 				// 111 = 210. The reachable Value is then 210 - 111 + 1 = 100, exactly the
 				// overflow.
-				vScrollMaximum(itemCount - itemContainer.Height - 1 + vScroll.LargeChange);
+				vScrollMaximum(itemsHeight - itemContainer.Height - 1 + vScroll.LargeChange);
 				vScrollEnabled(true);
 				// Pulls the view up by the removed item's height so it stays on the same content,
 				// never below 0 nor past the overflow.
-				vScrollValue(Math.Min((vScroll.Value - removed) <= 0 ? 0 : vScroll.Value - removed, itemCount - itemContainer.Height));
+				vScrollValue(Math.Min((vScroll.Value - removed) <= 0 ? 0 : vScroll.Value - removed, itemsHeight - itemContainer.Height));
 				ScrollItems(vScroll.Value);
 			}
 			else
@@ -196,9 +196,9 @@ namespace Fenvivan
             item.Parent = itemContainer;
             // The item receives the current running offset as its position before the offset grows
             // by its height.
-            item.Prepare(itemIndex);
+            item.Prepare(nextItemY);
 
-            itemIndex = itemIndex + item.Height;
+            nextItemY = nextItemY + item.Height;
 
             checkScrollbar(0);
         }
@@ -234,7 +234,7 @@ namespace Fenvivan
 				for (int i = index; i < itemContainer.Controls.Count; i++)
 					((YoutubeListviewItem)itemContainer.Controls[i]).DefaultY = ((YoutubeListviewItem)itemContainer.Controls[i]).DefaultY - itemHeight;
 
-				itemIndex = itemIndex - itemHeight;
+				nextItemY = nextItemY - itemHeight;
 
 				checkScrollbar(itemHeight);
 			}
@@ -247,11 +247,11 @@ namespace Fenvivan
 			{
 				// Builds a new snapshot on every call, so the loops that use Items[i] rebuild it
 				// on each pass.
-				List<YoutubeListviewItem> menu = new List<YoutubeListviewItem>();
+				List<YoutubeListviewItem> items = new List<YoutubeListviewItem>();
 				foreach (Control t in itemContainer.Controls)
-					menu.Add((YoutubeListviewItem)t);
+					items.Add((YoutubeListviewItem)t);
 
-				return menu;
+				return items;
 			}
 		}
 

@@ -108,16 +108,15 @@ namespace Fenvivan
             Downloading = false;
         }
 
-        public void Prepare(int index)
+        public void Prepare(int y)
         {
             // Assumes the parent chain is container, list view, then main form; calling Prepare
             // before the item is added to a container throws.
             labelsButton.KeyDown += ((frmMain)((YoutubeListview)((YoutubeListviewItemContainer)Parent).Parent).Parent).control_KeyDown;
 
-            Location = new Point(0, index);
-            // The row's Y is also its slot number, because Remove divides _defaultY by the row
-            // height.
-            _defaultY = index;
+            Location = new Point(0, y);
+            // Remove finds the row's slot by dividing _defaultY by the row height.
+            _defaultY = y;
             Size = new Size(Parent.Width, 111);
 
             Controls.Add(new YoutubeListviewItemImage(Video.Cover, Video.Duration));

@@ -250,7 +250,7 @@ namespace Fenvivan
         /// <summary>
         /// Running total of row heights; it is the DefaultY given to the next row added.
         /// </summary>
-        private int itemIndex = 0;
+        private int nextItemY = 0;
 
         private void vScroll_Scroll(object sender, ScrollEventArgs e)
         {
@@ -272,8 +272,8 @@ namespace Fenvivan
                 // separator.
                 if (itemContainer.Controls.Count == 0) item.AddFirst();
                 item.Parent = itemContainer;
-                item.Prepare(itemIndex);
-                itemIndex += item.Height;
+                item.Prepare(nextItemY);
+                nextItemY += item.Height;
 
                 checkScrollbar();
             }
@@ -292,8 +292,8 @@ namespace Fenvivan
                 YoutubeSearchMoreListviewItem item = new YoutubeSearchMoreListviewItem();
                 item.ShowMore += new EventHandler(showMoreButton_Click);
                 item.Parent = itemContainer;
-                item.Prepare(itemIndex);
-                itemIndex += item.Height;
+                item.Prepare(nextItemY);
+                nextItemY += item.Height;
 
                 checkScrollbar();
             }
@@ -354,7 +354,7 @@ namespace Fenvivan
                     }
                 }
 
-                itemIndex -= h;
+                nextItemY -= h;
                 checkScrollbar(h);
             }
         }

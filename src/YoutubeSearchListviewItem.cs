@@ -54,12 +54,12 @@ namespace Fenvivan
 		/// <summary>
 		/// Call this once, after the item is added to a YoutubeSearchListviewItemContainer inside a
 		/// YoutubeSearchListview. Parent gives the width, and the casts throw otherwise. Each call
-		/// attaches the handlers again. index is the pixel offset from the top.
+		/// attaches the handlers again. y is the pixel offset from the top.
 		/// </summary>
-		public void Prepare(int index)
+		public void Prepare(int y)
 		{
-			this.Location = new Point(0, index);
-			_defaultY = index;
+			this.Location = new Point(0, y);
+			_defaultY = y;
 			this.Size = new Size(this.Parent.Width, 111);
 
 			this.Controls.Add(new YoutubeListviewItemImage(Video.Cover, Video.Duration));

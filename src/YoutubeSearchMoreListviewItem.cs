@@ -23,11 +23,11 @@ namespace Fenvivan {
 		/// <summary>
 		/// Call this only after the row is added to its parent, because it reads Parent.Width. It
 		/// also casts the parent chain to YoutubeSearchListviewItemContainer and
-		/// YoutubeSearchListview. index is a pixel Y, not a row number.
+		/// YoutubeSearchListview. y is a pixel offset, not a row number.
 		/// </summary>
-		public void Prepare(int index) {
-			Location = new Point(0, index);
-			defaultY = index;
+		public void Prepare(int y) {
+			Location = new Point(0, y);
+			defaultY = y;
 			Size = new Size(Parent.Width, 111);
 
 
