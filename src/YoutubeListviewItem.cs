@@ -225,9 +225,9 @@ namespace Fenvivan
             else if (downloadButton.Mode == DownloadMode.Restarting)
             {
                 // Parent is kept before Remove, because removing the item may leave Parent null.
-                YoutubeListviewItemContainer pay = (YoutubeListviewItemContainer)Parent;
+                YoutubeListviewItemContainer container = (YoutubeListviewItemContainer)Parent;
                 Remove();
-                ((frmMain)((YoutubeListview)pay.Parent).Parent).AddNow(Video.Link);
+                ((frmMain)((YoutubeListview)container.Parent).Parent).AddNow(Video.Link);
             }
             else
             {
@@ -382,7 +382,7 @@ namespace Fenvivan
                 return;
             }
 
-            int maxHeight = (int)Math.Max(labelsButton.Height, conversionButton.Height);
+            int maxHeight = Math.Max(labelsButton.Height, conversionButton.Height);
             conversionButton.Size = new Size(conversionButton.Width, maxHeight);
             conversionButton.Location = new Point(180 + labelsButton.Width + 10, this.Height - 10 - maxHeight);
         }
@@ -395,7 +395,7 @@ namespace Fenvivan
                 return;
             }
 
-            int maxHeight = (int)Math.Max(labelsButton.GetHeight(), conversionButton.GetHeight());
+            int maxHeight = Math.Max(labelsButton.GetHeight(), conversionButton.GetHeight());
             progBar.Location = new Point(conversionButton.Location.X + conversionButton.Width + 10, this.Height - 10 - maxHeight);
             progBar.Size = new Size(this.Width - progBar.Location.X - 10, maxHeight);
         }
