@@ -31,12 +31,12 @@ namespace Fenvivan {
 			Size = new Size(Parent.Width, 111);
 
 
-			YoutubeButton downloadButton = new YoutubeButton { Text = "Show More", AutoSize = true };
-			downloadButton.Click += new EventHandler(showMoreButton_Click);
-			downloadButton.Location = new Point(Width / 2 - downloadButton.Width / 2, (Height - 1) / 2 - downloadButton.Height / 2);
+			YoutubeButton showMoreButton = new YoutubeButton { Text = "Show More", AutoSize = true };
+			showMoreButton.Click += new EventHandler(showMoreButton_Click);
+			showMoreButton.Location = new Point(Width / 2 - showMoreButton.Width / 2, (Height - 1) / 2 - showMoreButton.Height / 2);
 			// The wheel over the button scrolls the list.
-			downloadButton.MouseWheel += new MouseEventHandler(((YoutubeSearchListview)(Parent as YoutubeSearchListviewItemContainer).Parent).control_MouseWheel);
-			Controls.Add(downloadButton);
+			showMoreButton.MouseWheel += new MouseEventHandler(((YoutubeSearchListview)(Parent as YoutubeSearchListviewItemContainer).Parent).control_MouseWheel);
+			Controls.Add(showMoreButton);
 		}
 		void showMoreButton_Click(object sender, EventArgs e) {
 			if(ShowMore != null) {
