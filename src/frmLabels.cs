@@ -150,15 +150,15 @@ namespace Fenvivan
                         }
                         break;
                     case "3GP":
-                        ListViewItem itmThgp = new ListViewItem(Quality.VideoResolution + (Quality.IsHD ? " (HD)" : "") + (Quality.Is3D ? " (3D)" : ""), lvg3gp);
-                        itmThgp.SubItems.Add(Functions.sizeToString(Quality.Size));
-                        itmThgp.SubItems.Add(Quality.Resolution);
-                        itmThgp.SubItems.Add(Quality.AudioBitrateString);
-                        lvQualities.Items.Add(itmThgp);
+                        ListViewItem itm3gp = new ListViewItem(Quality.VideoResolution + (Quality.IsHD ? " (HD)" : "") + (Quality.Is3D ? " (3D)" : ""), lvg3gp);
+                        itm3gp.SubItems.Add(Functions.sizeToString(Quality.Size));
+                        itm3gp.SubItems.Add(Quality.Resolution);
+                        itm3gp.SubItems.Add(Quality.AudioBitrateString);
+                        lvQualities.Items.Add(itm3gp);
                         if (Quality == Video.VideoQuality)
                         {
-                            selectedItem = itmThgp;
-                            itmThgp.Selected = true;
+                            selectedItem = itm3gp;
+                            itm3gp.Selected = true;
                             lblQuality.Text = Quality.VideoResolution + (Quality.IsHD ? " (HD)" : "") + (Quality.Is3D ? " (3D)" : "") + " - " + Functions.sizeToString(Quality.Size) + " - " + Quality.AudioBitrateString;
                         }
                         break;

@@ -78,23 +78,23 @@ namespace Fenvivan
 
             ListViewItem selectedItem = null;
 
-            foreach (YoutubeVideoQuality video in Video.VideoQualityCollection)
+            foreach (YoutubeVideoQuality quality in Video.VideoQualityCollection)
             {
-                switch (video.DefaultContainer)
+                switch (quality.DefaultContainer)
                 {
                     case "WebM":
-                        ListViewItem webmItem = new ListViewItem(video.VideoResolution + (video.IsHD ? " (HD)" : "") + (video.Is3D ? " (3D)" : "") , webm);
-                        webmItem.SubItems.Add(Functions.sizeToString(video.Size));
-                        webmItem.SubItems.Add(video.Resolution);
-                        webmItem.SubItems.Add(video.AudioEncoding);
-                        webmItem.SubItems.Add(video.AudioBitrateString);
-                        webmItem.SubItems.Add(video.VideoEncoding);
-                        webmItem.SubItems.Add(video.VideoBitrate);
-                        webmItem.SubItems.Add(video.VideoProfile);
+                        ListViewItem webmItem = new ListViewItem(quality.VideoResolution + (quality.IsHD ? " (HD)" : "") + (quality.Is3D ? " (3D)" : "") , webm);
+                        webmItem.SubItems.Add(Functions.sizeToString(quality.Size));
+                        webmItem.SubItems.Add(quality.Resolution);
+                        webmItem.SubItems.Add(quality.AudioEncoding);
+                        webmItem.SubItems.Add(quality.AudioBitrateString);
+                        webmItem.SubItems.Add(quality.VideoEncoding);
+                        webmItem.SubItems.Add(quality.VideoBitrate);
+                        webmItem.SubItems.Add(quality.VideoProfile);
 
                         // This is a reference comparison unless YoutubeVideoQuality overloads ==.
                         // With several matches, the last one wins.
-                        if (video == Video.VideoQuality)
+                        if (quality == Video.VideoQuality)
                         {
                             selectedItem = webmItem;
                             webmItem.Selected = true;
@@ -103,16 +103,16 @@ namespace Fenvivan
                         lvQualities.Items.Add(webmItem);
                         break;
                     case "MP4":
-                        ListViewItem mp4Item = new ListViewItem(video.VideoResolution + (video.IsHD ? " (HD)" : "") + (video.Is3D ? " (3D)" : ""), mp4);
-                        mp4Item.SubItems.Add(Functions.sizeToString(video.Size));
-                        mp4Item.SubItems.Add(video.Resolution);
-                        mp4Item.SubItems.Add(video.AudioEncoding);
-                        mp4Item.SubItems.Add(video.AudioBitrateString);
-                        mp4Item.SubItems.Add(video.VideoEncoding);
-                        mp4Item.SubItems.Add(video.VideoBitrate);
-                        mp4Item.SubItems.Add(video.VideoProfile);
+                        ListViewItem mp4Item = new ListViewItem(quality.VideoResolution + (quality.IsHD ? " (HD)" : "") + (quality.Is3D ? " (3D)" : ""), mp4);
+                        mp4Item.SubItems.Add(Functions.sizeToString(quality.Size));
+                        mp4Item.SubItems.Add(quality.Resolution);
+                        mp4Item.SubItems.Add(quality.AudioEncoding);
+                        mp4Item.SubItems.Add(quality.AudioBitrateString);
+                        mp4Item.SubItems.Add(quality.VideoEncoding);
+                        mp4Item.SubItems.Add(quality.VideoBitrate);
+                        mp4Item.SubItems.Add(quality.VideoProfile);
 
-                        if (video == Video.VideoQuality)
+                        if (quality == Video.VideoQuality)
                         {
                             selectedItem = mp4Item;
                             mp4Item.Selected = true;
@@ -121,16 +121,16 @@ namespace Fenvivan
                         lvQualities.Items.Add(mp4Item);
                         break;
                     case "FLV":
-                        ListViewItem flvItem = new ListViewItem(video.VideoResolution + (video.IsHD ? " (HD)" : "") + (video.Is3D ? " (3D)" : ""), flv);
-                        flvItem.SubItems.Add(Functions.sizeToString(video.Size));
-                        flvItem.SubItems.Add(video.Resolution);
-                        flvItem.SubItems.Add(video.AudioEncoding);
-                        flvItem.SubItems.Add(video.AudioBitrateString);
-                        flvItem.SubItems.Add(video.VideoEncoding);
-                        flvItem.SubItems.Add(video.VideoBitrate);
-                        flvItem.SubItems.Add(video.VideoProfile);
+                        ListViewItem flvItem = new ListViewItem(quality.VideoResolution + (quality.IsHD ? " (HD)" : "") + (quality.Is3D ? " (3D)" : ""), flv);
+                        flvItem.SubItems.Add(Functions.sizeToString(quality.Size));
+                        flvItem.SubItems.Add(quality.Resolution);
+                        flvItem.SubItems.Add(quality.AudioEncoding);
+                        flvItem.SubItems.Add(quality.AudioBitrateString);
+                        flvItem.SubItems.Add(quality.VideoEncoding);
+                        flvItem.SubItems.Add(quality.VideoBitrate);
+                        flvItem.SubItems.Add(quality.VideoProfile);
 
-                        if (video == Video.VideoQuality)
+                        if (quality == Video.VideoQuality)
                         {
                             selectedItem = flvItem;
                             flvItem.Selected = true;
@@ -139,16 +139,16 @@ namespace Fenvivan
                         lvQualities.Items.Add(flvItem);
                         break;
                     case "3GP":
-                        ListViewItem _3gpItem = new ListViewItem(video.VideoResolution + (video.IsHD ? " (HD)" : "") + (video.Is3D ? " (3D)" : ""), _3gp);
-                        _3gpItem.SubItems.Add(Functions.sizeToString(video.Size));
-                        _3gpItem.SubItems.Add(video.Resolution);
-                        _3gpItem.SubItems.Add(video.AudioEncoding);
-                        _3gpItem.SubItems.Add(video.AudioBitrateString);
-                        _3gpItem.SubItems.Add(video.VideoEncoding);
-                        _3gpItem.SubItems.Add(video.VideoBitrate);
-                        _3gpItem.SubItems.Add(video.VideoProfile);
+                        ListViewItem _3gpItem = new ListViewItem(quality.VideoResolution + (quality.IsHD ? " (HD)" : "") + (quality.Is3D ? " (3D)" : ""), _3gp);
+                        _3gpItem.SubItems.Add(Functions.sizeToString(quality.Size));
+                        _3gpItem.SubItems.Add(quality.Resolution);
+                        _3gpItem.SubItems.Add(quality.AudioEncoding);
+                        _3gpItem.SubItems.Add(quality.AudioBitrateString);
+                        _3gpItem.SubItems.Add(quality.VideoEncoding);
+                        _3gpItem.SubItems.Add(quality.VideoBitrate);
+                        _3gpItem.SubItems.Add(quality.VideoProfile);
 
-                        if (video == Video.VideoQuality)
+                        if (quality == Video.VideoQuality)
                         {
                             selectedItem = _3gpItem;
                             _3gpItem.Selected = true;
