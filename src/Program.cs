@@ -3,9 +3,6 @@ using Microsoft.VisualBasic.ApplicationServices;
 using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
-using System.Runtime;
-using System.Drawing.Drawing2D;
-using AxShockwaveFlashObjects;
 
 namespace Fenvivan
 {

@@ -1,10 +1,7 @@
 using System;
-using Microsoft.VisualBasic.ApplicationServices;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Runtime;
 using System.Drawing.Drawing2D;
-using AxShockwaveFlashObjects;
 
 namespace Fenvivan
 {

@@ -7,9 +7,6 @@ using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using System.Web;
-using System.Timers;
-using iTunesLib;
 
 namespace Fenvivan
 {

@@ -1,8 +1,4 @@
 using System;
-using Microsoft.VisualBasic.ApplicationServices;
-using System.Windows.Forms;
-using System.Runtime;
-using System.Drawing.Drawing2D;
 
 namespace Fenvivan
 {

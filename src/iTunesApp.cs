@@ -1,10 +1,5 @@
 using System;
-using Microsoft.VisualBasic.ApplicationServices;
-using System.Windows.Forms;
-using System.Runtime;
-using System.Drawing.Drawing2D;
 using System.Runtime.InteropServices;
-using AxShockwaveFlashObjects;
 using iTunesLib;
 
 namespace Fenvivan
