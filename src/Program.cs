@@ -63,7 +63,7 @@ namespace Fenvivan
 			Application.SetCompatibleTextRenderingDefault(false);
 			// The form is built before Run; the files from the first launch are read at its start-up.
 			mainForm = new frmMain();
-			// Create the MyApplcation object, setting the main form.
+			// The single-instance application runs the main form.
 			SingleInstanceApp myApp = new SingleInstanceApp(mainForm);
 			myApp.Run(args);
 			
