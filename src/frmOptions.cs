@@ -129,12 +129,12 @@ namespace Fenvivan
             YoutubeListboxItem mp4 = new YoutubeListboxItem("MP4", VideoFormats.MP4);
             YoutubeListboxItem flv = new YoutubeListboxItem("FLV", VideoFormats.FLV);
             YoutubeListboxItem webm = new YoutubeListboxItem("WebM", VideoFormats.WebM);
-            YoutubeListboxItem gp = new YoutubeListboxItem("3GP", VideoFormats.ThreeGP);
+            YoutubeListboxItem threeGp = new YoutubeListboxItem("3GP", VideoFormats.ThreeGP);
 
             this.cbVideoFormat.Add(mp4);
             this.cbVideoFormat.Add(flv);
             this.cbVideoFormat.Add(webm);
-            this.cbVideoFormat.Add(gp);
+            this.cbVideoFormat.Add(threeGp);
 
             // Any stored value other than FLV, WebM or 3GP selects MP4.
             switch ((VideoFormats)Properties.Settings.Default.VideoFormat)
@@ -146,7 +146,7 @@ namespace Fenvivan
                     this.cbVideoFormat.SelectedItem = webm;
                     break;
                 case VideoFormats.ThreeGP:
-                    this.cbVideoFormat.SelectedItem = gp;
+                    this.cbVideoFormat.SelectedItem = threeGp;
                     break;
                 default:
                     this.cbVideoFormat.SelectedItem = mp4;
