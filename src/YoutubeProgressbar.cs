@@ -91,7 +91,7 @@ namespace Fenvivan
             using LinearGradientBrush bw = new LinearGradientBrush(new Rectangle(new Point(0, 0), new Size(this.Width, this.Height)), Color.FromArgb(203, 50, 44), Color.FromArgb(149, 37, 32), 90);
             // Ceiling makes any nonzero value show at least one pixel; for example, Width 100 and
             // Value 1 give a 1px bar, and Width 250 and Value 33 give 82.5, drawn as 83.
-            e.Graphics.FillRectangle(bw, new Rectangle(Point.Empty, new Size((int)Math.Ceiling((double)this.Width * (double)this._value / 100), this.Height)));
+            e.Graphics.FillRectangle(bw, new Rectangle(Point.Empty, new Size((int)Math.Ceiling((double)this.Width * this._value / 100), this.Height)));
 
             // The clip is reset before the border is drawn, so the outline is not trimmed by its
             // own path.
